@@ -1,0 +1,74 @@
+using Logger = cs.Logger;
+
+/// <summary>
+/// Objects are reached through handles, so a handle can outlive its object. GetObjectRef returns
+/// null once the object is destroyed.
+/// </summary>
+public class D2Object
+{
+	static cs.HandleManager<D2ObjectStub> ms_handleManager = new cs.HandleManager<D2ObjectStub>();
+	
+	cs.Handle m_handle;
+	bool m_bDestroied;
+	
+	
+	public D2Object()
+	{
+		m_handle = new cs.Handle();
+		D2ObjectStub stub = ms_handleManager.Acquire(m_handle);
+		stub.obj = this;
+	}
+	
+	/// <summary>
+	/// The handle slot is released only when the object is finalized, not in Destroy.
+	/// </summary>
+	~D2Object()
+	{
+		D2ObjectStub stub = ms_handleManager.Release(m_handle);
+		stub.obj = null;
+		m_handle = null;
+	}
+	
+	public static D2Object GetObjectRef(cs.Handle handle)
+	{
+		cs.HandleManager<D2ObjectStub> manager = ms_handleManager;
+		D2ObjectStub stub = manager.GetReference(handle);
+		if(stub != null)
+		{
+			if(!stub.obj.isDestroied)
+				return stub.obj;
+		}
+		
+		return null;
+	}
+	
+	public bool isDestroied
+	{
+		get{return m_bDestroied;}
+	}
+	
+	/// <summary>
+	/// Only sets the flag. Repeated calls are ignored.
+	/// </summary>
+	public void Destroy()
+	{
+		if(m_bDestroied)
+			return;
+		
+		m_bDestroied = true;
+
+        Logger.Log("destroy D2Object");
+    }
+	
+	public void Print()
+    {
+        Logger.Log("D2Object");
+    }
+}
+
+internal class D2ObjectStub
+{
+	public D2Object obj;
+
+    public D2ObjectStub() { }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+namespace cs
+{
+    public class AssetUpdateInfo : ScriptableObject
+    {
+	
+    }
+}

@@ -1,0 +1,14 @@
+#if USE_CSTRING
+using CString = System.String;
+#endif
+
+using System;
+using UnityEngine;
+using UnityEngine.Events;
+
+namespace cs
+{
+    public class TestCSWebsocket : MonoBehaviour
+    {
+    }
+}
