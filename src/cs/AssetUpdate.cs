@@ -270,7 +270,7 @@ namespace cs
         //---------------------------------------------------------------------
         public void DownLoadNewApp(string a_strPath)
         {
-            
+            Application.OpenURL(a_strPath);
         }
 
         //---------------------------------------------------------------------

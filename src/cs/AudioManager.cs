@@ -101,6 +101,7 @@ namespace cs
                 if (m_currBGM.state == EAudioState.FadeIn || m_currBGM.state == EAudioState.Playing)
                 {
                     m_currBGM.state = EAudioState.FadeOut;
+                    m_currBGM.targetVolume = 0.0f;
                 }
             }
             if(m_newBGM != null)

@@ -1,0 +1,3 @@
+-- Runs when the game enters the Loading state.
+InitMainSceneLoaded = true
+print("InitMainScene.lua: loaded")

@@ -1,0 +1,4 @@
+namespace D2
+{
+    public delegate void OnEffectFinished();
+}

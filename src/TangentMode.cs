@@ -1,0 +1,5 @@
+public enum TangentMode
+{
+    Free,
+    Smooth,
+}
