@@ -43,6 +43,7 @@ public class D2GameWorld : cs.GameWorld
         cs.Singleton<cs.GameStateManager>.Get().RegisterState(new D2GameStateLogin());
         cs.Singleton<cs.GameStateManager>.Get().RegisterState(new D2GameStateMain());
         cs.Singleton<cs.GameStateManager>.Get().RegisterState(new D2GameStateBattle());
+        cs.Singleton<cs.GameStateManager>.Get().RegisterState(new WSWGameStateLoading());
 
         // The name must match a registered state's GetName. The states are registered first so
         // that this lookup succeeds.
