@@ -68,7 +68,7 @@ public class AssetUpdateTests
     {
         using (TestWorld world = new TestWorld())
         {
-            string strServed = Path.Combine(world.dataPath, "served", "Linux");
+            string strServed = Path.Combine(world.dataPath, "served", Utility.GetPlatformName());
             WriteVersion(Path.Combine(strServed, "1.1", "version.ab"), 1, 1, ("media/Main/Audio/Click.prefab", 0));
             WriteFile(Path.Combine(strServed, "1.1", "media/Main/Audio/Click.prefab"), Prefab("Main/Audio/Click.prefab", 2f));
             WriteVersion(Path.Combine(strServed, "1.2", "version.ab"), 1, 2, ("media/Main/Audio/Bgm.prefab", 1), ("media/Main/Old.prefab", 2));
@@ -106,7 +106,7 @@ public class AssetUpdateTests
         using (TestWorld world = new TestWorld())
         {
             string strEscape = "escape-" + Guid.NewGuid().ToString("N");
-            string strServed = Path.Combine(world.dataPath, "served", "Linux");
+            string strServed = Path.Combine(world.dataPath, "served", Utility.GetPlatformName());
             WriteVersion(Path.Combine(strServed, "1.1", "version.ab"), 1, 1, ("../" + strEscape, 1), ("media/Main/Audio/Bgm.prefab", 1));
             WriteFile(Path.Combine(strServed, strEscape), "escaped");
             WriteFile(Path.Combine(strServed, "1.1", "media/Main/Audio/Bgm.prefab"), Prefab("Main/Audio/Bgm.prefab", 5f));
