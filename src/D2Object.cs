@@ -42,6 +42,11 @@ public class D2Object
 		return null;
 	}
 	
+	public cs.Handle handle
+	{
+		get{return m_handle;}
+	}
+	
 	public bool isDestroied
 	{
 		get{return m_bDestroied;}
