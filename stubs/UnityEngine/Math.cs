@@ -39,7 +39,6 @@ namespace UnityEngine
             }
         }
 
-        public static float Distance(Vector3 a_from, Vector3 a_to) => (a_to - a_from).magnitude;
 
         public static Vector3 operator +(Vector3 a_lhs, Vector3 a_rhs) => new Vector3(a_lhs.x + a_rhs.x, a_lhs.y + a_rhs.y, a_lhs.z + a_rhs.z);
         public static Vector3 operator -(Vector3 a_lhs, Vector3 a_rhs) => new Vector3(a_lhs.x - a_rhs.x, a_lhs.y - a_rhs.y, a_lhs.z - a_rhs.z);
@@ -132,35 +131,6 @@ namespace UnityEngine
             Vector3 t = Vector3._Cross(u, a_vec) * 2f;
             return a_vec + t * a_quat.w + Vector3._Cross(u, t);
         }
-
-        // Degrees in [0, 360) for the order: z first, then x, then y.
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                float fM12 = 2f * (y * z - x * w);
-                float fX, fY, fZ;
-                if (MathF.Abs(fM12) < 0.999999f)
-                {
-                    fX = MathF.Asin(-fM12);
-                    fY = MathF.Atan2(2f * (x * z + y * w), 1f - 2f * (x * x + y * y));
-                    fZ = MathF.Atan2(2f * (x * y + z * w), 1f - 2f * (x * x + z * z));
-                }
-                else
-                {
-                    fX = fM12 < 0f ? MathF.PI / 2f : -MathF.PI / 2f;
-                    fY = MathF.Atan2(-2f * (x * z - y * w), 1f - 2f * (y * y + z * z));
-                    fZ = 0f;
-                }
-                return new Vector3(_Degrees(fX), _Degrees(fY), _Degrees(fZ));
-            }
-        }
-
-        static float _Degrees(float a_fRadians)
-        {
-            float fDeg = a_fRadians * (180f / MathF.PI) % 360f;
-            return fDeg < 0f ? fDeg + 360f : fDeg;
-        }
     }
 
     public struct Rect
@@ -180,7 +150,6 @@ namespace UnityEngine
         public static Color red => new Color(1f, 0f, 0f, 1f);
         public static Color green => new Color(0f, 1f, 0f, 1f);
         public static Color blue => new Color(0f, 0f, 1f, 1f);
-        public static Color white => new Color(1f, 1f, 1f, 1f);
     }
 
     public struct Keyframe

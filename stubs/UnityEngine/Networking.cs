@@ -45,7 +45,6 @@ namespace UnityEngine.Networking
         public bool isDone => m_bDone;
         public bool isNetworkError => m_bNetworkError;
         public bool isHttpError => m_nResponseCode >= 400;
-        public long responseCode => m_nResponseCode;
 
         public void SetRequestHeader(string a_strName, string a_strValue)
         {
