@@ -10,6 +10,21 @@ public class TcpTests
 {
     private const int SERVER = 1;
 
+    public TcpTests()
+    {
+        AvoidPoolStarvation();
+    }
+
+    /// <summary>
+    /// Socket completions run on the thread pool, and the test thread blocks one of its threads
+    /// while ticking; on a 2-core machine a completion could then wait ~0.5 s for a new thread
+    /// while game time runs on.
+    /// </summary>
+    internal static void AvoidPoolStarvation()
+    {
+        System.Threading.ThreadPool.SetMinThreads(8, 8);
+    }
+
     internal static LuaFunction LoadLua(TestWorld a_world, string a_strName, string a_strCode)
     {
         Directory.CreateDirectory(a_world.dataPath);
@@ -171,7 +186,7 @@ public class TcpTests
                 sm.ReconnectSocket(SERVER);
                 Assert.True(world.TickUntil(() => nFail == 1, 15f));
                 float fTook = UnityEngine.Time.time - fStart;
-                Assert.InRange(fTook, 3.9f, 5.5f);
+                Assert.InRange(fTook, 3.9f, 5f);
 
                 sm.ReconnectSocket(SERVER);
                 world.TickUntil(() => UnityEngine.Time.time - fStart > fTook + 1f, 15f);
