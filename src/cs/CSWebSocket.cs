@@ -275,6 +275,7 @@ namespace cs
         {
             // Drains every queued message in one frame; messages with no listener are dropped
             // without notice.
+            lock (m_ackqueue)
             while(m_ackqueue.Count > 0)
             {
                 CSNetAck ack = m_ackqueue.Dequeue();
@@ -394,9 +395,9 @@ namespace cs
                 Logger.LogEx("net", "收到消息：{0}", cmd.cmd);
                 // 将消息结果填充ack
                 ack.data = bytes;
-                // Enqueued from the socket thread and dequeued in Tick, with no lock around the
-                // queue.
-                m_ackqueue.Enqueue(ack);
+                // Enqueued from the socket thread and dequeued in Tick, both under the queue's lock.
+                lock (m_ackqueue)
+                    m_ackqueue.Enqueue(ack);
             }
         }
 
