@@ -1,28 +1,25 @@
 // Stand-in for the game's WebSocket server: sends every message back to its sender.
-// The service is at "/", so clients connect to ws://127.0.0.1:PORT/ (or without a path); the
-// library matches paths exactly, so other paths are refused.
+// The service is at "/", so clients connect to ws://127.0.0.1:PORT/; other paths are refused.
+// It answers the HTTP upgrade itself and runs the frames through System.Net.WebSockets: the
+// WebSocketSharp package's own server calls Delegate.BeginInvoke when a message arrives while a
+// session is being opened, which .NET does not support, and then drops the connection.
+using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
-using WebSocketSharp;
-using WebSocketSharp.Server;
+using System.Net.WebSockets;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
 
 namespace Servers
 {
     public class WebSocketEchoServer
     {
-        private class Echo : WebSocketBehavior
-        {
-            protected override void OnMessage(MessageEventArgs a_e)
-            {
-                if (a_e.IsBinary)
-                    Send(a_e.RawData);
-                else
-                    Send(a_e.Data);
-            }
-        }
-
         private int m_nPort;
-        private WebSocketServer m_server;
+        private TcpListener m_listener;
+        private Dictionary<TcpClient, WebSocket> m_dictClients = new Dictionary<TcpClient, WebSocket>();
+        private object m_locker = new object();
 
         /// <summary>Port 0 picks a free port at Start; port tells which.</summary>
         public WebSocketEchoServer(int a_nPort)
@@ -34,26 +31,139 @@ namespace Servers
 
         public void Start()
         {
-            if (m_nPort == 0)
-            {
-                // The library refuses port 0, so a free one is found first.
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                m_nPort = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-            }
-            m_server = new WebSocketServer(IPAddress.Loopback, m_nPort, false);
-            m_server.AddWebSocketService<Echo>("/");
-            m_server.Start();
+            m_listener = new TcpListener(IPAddress.Loopback, m_nPort);
+            m_listener.Start();
+            m_nPort = ((IPEndPoint)m_listener.LocalEndpoint).Port;
+            Thread accept = new Thread(_AcceptLoop);
+            accept.IsBackground = true;
+            accept.Start(m_listener);
         }
 
-        /// <summary>Closes every session, then stops listening.</summary>
+        /// <summary>Stops listening and closes every session: a close frame where it can be sent, then the connection.</summary>
         public void Stop()
         {
-            if (m_server == null)
-                return;
-            m_server.Stop();
-            m_server = null;
+            lock (m_locker)
+            {
+                if (m_listener != null)
+                    m_listener.Stop();
+                m_listener = null;
+                foreach (KeyValuePair<TcpClient, WebSocket> pair in m_dictClients)
+                {
+                    try
+                    {
+                        if (pair.Value != null)
+                            pair.Value.CloseOutputAsync(WebSocketCloseStatus.EndpointUnavailable, null, CancellationToken.None).Wait(1000);
+                    }
+                    catch (Exception) { }
+                    pair.Key.Close();
+                }
+                m_dictClients.Clear();
+            }
+        }
+
+        private void _AcceptLoop(object a_listener)
+        {
+            TcpListener listener = (TcpListener)a_listener;
+            try
+            {
+                while (true)
+                {
+                    TcpClient client = listener.AcceptTcpClient();
+                    lock (m_locker)
+                    {
+                        if (m_listener != listener)
+                        {
+                            client.Close();
+                            return;
+                        }
+                        m_dictClients.Add(client, null);
+                    }
+                    Thread session = new Thread(_Session);
+                    session.IsBackground = true;
+                    session.Start(client);
+                }
+            }
+            catch (SocketException) { }
+            catch (ObjectDisposedException) { }
+        }
+
+        private void _Session(object a_client)
+        {
+            TcpClient client = (TcpClient)a_client;
+            try
+            {
+                NetworkStream stream = client.GetStream();
+                if (_Handshake(stream))
+                {
+                    WebSocket socket = WebSocket.CreateFromStream(stream, true, null, TimeSpan.FromSeconds(30));
+                    lock (m_locker)
+                    {
+                        if (!m_dictClients.ContainsKey(client))
+                            return;
+                        m_dictClients[client] = socket;
+                    }
+                    _Echo(socket);
+                }
+            }
+            catch (Exception) { }
+            lock (m_locker)
+                m_dictClients.Remove(client);
+            client.Close();
+        }
+
+        /// <summary>Reads the upgrade request and answers 101 with the key's accept value, or 404.</summary>
+        private static bool _Handshake(NetworkStream a_stream)
+        {
+            StringBuilder request = new StringBuilder();
+            while (!request.ToString().EndsWith("\r\n\r\n", StringComparison.Ordinal))
+            {
+                int nByte = a_stream.ReadByte();
+                if (nByte < 0)
+                    return false;
+                request.Append((char)nByte);
+            }
+            string[] lines = request.ToString().Split("\r\n");
+            string[] requestLine = lines[0].Split(' ');
+            string strKey = null;
+            foreach (string line in lines)
+            {
+                if (line.StartsWith("Sec-WebSocket-Key:", StringComparison.OrdinalIgnoreCase))
+                    strKey = line.Substring(line.IndexOf(':') + 1).Trim();
+            }
+            if (requestLine.Length < 2 || requestLine[1] != "/" || strKey == null)
+            {
+                byte[] refuse = Encoding.ASCII.GetBytes("HTTP/1.1 404 Not Found\r\nContent-Length: 0\r\n\r\n");
+                a_stream.Write(refuse, 0, refuse.Length);
+                return false;
+            }
+            string strAccept = Convert.ToBase64String(SHA1.HashData(Encoding.ASCII.GetBytes(strKey + "258EAFA5-E914-47DA-95CA-C5AB0DC85B11")));
+            byte[] answer = Encoding.ASCII.GetBytes("HTTP/1.1 101 Switching Protocols\r\nUpgrade: websocket\r\nConnection: Upgrade\r\nSec-WebSocket-Accept: " + strAccept + "\r\n\r\n");
+            a_stream.Write(answer, 0, answer.Length);
+            return true;
+        }
+
+        private static void _Echo(WebSocket a_socket)
+        {
+            byte[] buffer = new byte[4096];
+            while (true)
+            {
+                int nCount = 0;
+                WebSocketReceiveResult result;
+                do
+                {
+                    if (nCount == buffer.Length)
+                        Array.Resize(ref buffer, buffer.Length * 2);
+                    result = a_socket.ReceiveAsync(new ArraySegment<byte>(buffer, nCount, buffer.Length - nCount), CancellationToken.None).GetAwaiter().GetResult();
+                    nCount += result.Count;
+                }
+                while (!result.EndOfMessage && result.MessageType != WebSocketMessageType.Close);
+                if (result.MessageType == WebSocketMessageType.Close)
+                {
+                    a_socket.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, null, CancellationToken.None).GetAwaiter().GetResult();
+                    return;
+                }
+                a_socket.SendAsync(new ArraySegment<byte>(buffer, 0, nCount), result.MessageType, true, CancellationToken.None).GetAwaiter().GetResult();
+            }
         }
     }
 }
