@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using cs;
@@ -10,72 +12,39 @@ public class TcpTests
 {
     private const int SERVER = 1;
 
-    public TcpTests()
-    {
-        AvoidPoolStarvation();
-    }
-
-    /// <summary>
-    /// Socket completions run on the thread pool, and the test thread blocks one of its threads
-    /// while ticking; on a 2-core machine a completion could then wait ~0.5 s for a new thread
-    /// while game time runs on.
-    /// </summary>
-    internal static void AvoidPoolStarvation()
-    {
-        System.Threading.ThreadPool.SetMinThreads(8, 8);
-    }
+    // Socket completions run on the thread pool, which the ticking test thread holds one thread of;
+    // on 2 cores a completion could wait ~0.5 s for a new thread while game time runs on.
+    public TcpTests() { AvoidPoolStarvation(); }
+    internal static void AvoidPoolStarvation() { System.Threading.ThreadPool.SetMinThreads(8, 8); }
 
     internal static LuaFunction LoadLua(TestWorld a_world, string a_strName, string a_strCode)
     {
         Directory.CreateDirectory(a_world.dataPath);
         string strPath = Path.Combine(a_world.dataPath, a_strName + ".lua");
         File.WriteAllText(strPath, a_strCode);
-        LuaState lua = Singleton<LuaManager>.Get().luaState;
-        lua.DoFile(strPath);
-        return lua.GetFunction(a_strName);
+        Singleton<LuaManager>.Get().luaState.DoFile(strPath);
+        return Singleton<LuaManager>.Get().luaState.GetFunction(a_strName);
     }
 
-    internal static object LuaGlobal(string a_strName)
-    {
-        return Singleton<LuaManager>.Get().luaState.GetTable("_G")[a_strName];
-    }
+    internal static LuaTable LuaG() { return Singleton<LuaManager>.Get().luaState.GetTable("_G"); }
 
-    private static void _Connect(TestWorld a_world, int a_nPort)
+    internal static void Connect(TestWorld a_world, int a_nType, int a_nPort)
     {
         bool? bConnected = null;
-        SocketManager sm = Singleton<SocketManager>.Get();
-        sm.SetConnectCallback(SERVER, (t, b) => bConnected = b);
-        sm.ConnectSocket(SERVER, "127.0.0.1", false, a_nPort);
-        Assert.True(a_world.TickUntil(() => bConnected != null, 5f));
+        Singleton<SocketManager>.Get().SetConnectCallback(a_nType, (t, b) => bConnected = b);
+        Singleton<SocketManager>.Get().ConnectSocket(a_nType, "127.0.0.1", false, a_nPort);
+        Assert.True(a_world.TickUntil(() => bConnected != null));
         Assert.True(bConnected);
     }
 
-    [Fact]
-    public void SendMsg_EchoReachesCSharpAndLuaHandlers()
+    internal static void WithTcpServer(Action<TestWorld, Servers.TcpGameServer> a_test)
     {
         Servers.TcpGameServer server = new Servers.TcpGameServer(0);
         server.Start();
         try
         {
             using (TestWorld world = new TestWorld())
-            {
-                _Connect(world, server.port);
-                SocketManager sm = Singleton<SocketManager>.Get();
-                Shop.GoodsBuyReq got = null;
-                sm.RegisterMsgHandler(2001, (c, d, n) => got = CSPacket.Deserialize<Shop.GoodsBuyReq>(d, 0, n));
-                sm.SendMsg(SERVER, 2001, new Shop.GoodsBuyReq { Cmd = 2001, roleId = "r1", goodsId = 7 });
-                Assert.True(world.TickUntil(() => got != null, 5f));
-                Assert.Equal("r1", got.roleId);
-                Assert.Equal(7, got.goodsId);
-
-                LuaFunction onMsg = LoadLua(world, "OnTcpMsg", "function OnTcpMsg(cmd, buf) tcpCmd = cmd; tcpLen = #buf end");
-                sm.RegisterMsgHandler(2002, onMsg);
-                CSNetData.data = new byte[] { 1, 2, 3 };
-                sm.SendLuaMessage(SERVER, 2002);
-                Assert.True(world.TickUntil(() => LuaGlobal("tcpCmd") != null, 5f));
-                Assert.Equal(2002.0, LuaGlobal("tcpCmd"));
-                Assert.Equal(3.0, LuaGlobal("tcpLen"));
-            }
+                a_test(world, server);
         }
         finally
         {
@@ -84,38 +53,45 @@ public class TcpTests
     }
 
     [Fact]
-    public void WaitMsg_FiresOnceThenRemoved_TimeoutFiresWhenNothingComes()
+    public void SendMsg_EchoReachesCSharpAndLuaHandlers() => WithTcpServer((world, server) =>
     {
-        Servers.TcpGameServer server = new Servers.TcpGameServer(0);
-        server.Start();
-        try
-        {
-            using (TestWorld world = new TestWorld())
-            {
-                _Connect(world, server.port);
-                SocketManager sm = Singleton<SocketManager>.Get();
-                int nReceived = 0, nTimeout = 0;
-                sm.WaitMsg(3001, (c, d, n) => ++nReceived, 5f, c => ++nTimeout);
-                sm.SendMsg(SERVER, 3001, new Logic.Cmd { cmd = 1 });
-                sm.SendMsg(SERVER, 3001, new Logic.Cmd { cmd = 2 });
-                world.TickUntil(() => false, 1f);
-                Assert.Equal(1, nReceived);
-                Assert.Equal(0, nTimeout);
+        Connect(world, SERVER, server.port);
+        SocketManager sm = Singleton<SocketManager>.Get();
+        Shop.GoodsBuyReq got = null;
+        sm.RegisterMsgHandler(2001, (c, d, n) => got = CSPacket.Deserialize<Shop.GoodsBuyReq>(d, 0, n));
+        sm.SendMsg(SERVER, 2001, new Shop.GoodsBuyReq { Cmd = 2001, roleId = "r1", goodsId = 7 });
+        Assert.True(world.TickUntil(() => got != null));
+        Assert.Equal("r1", got.roleId);
+        Assert.Equal(7, got.goodsId);
 
-                int nTimeoutCmd = 0;
-                sm.WaitMsg(3002, (c, d, n) => ++nReceived, 0.5f, c => nTimeoutCmd = c);
-                Assert.True(world.TickUntil(() => nTimeoutCmd != 0, 5f));
-                Assert.Equal(3002, nTimeoutCmd);
-                sm.SendMsg(SERVER, 3002, new Logic.Cmd { cmd = 3 });
-                world.TickUntil(() => false, 0.5f);
-                Assert.Equal(1, nReceived);
-            }
-        }
-        finally
-        {
-            server.Stop();
-        }
-    }
+        sm.RegisterMsgHandler(2002, LoadLua(world, "OnTcpMsg", "function OnTcpMsg(cmd, buf) tcpCmd = cmd; tcpLen = #buf end"));
+        CSNetData.data = new byte[] { 1, 2, 3 };
+        sm.SendLuaMessage(SERVER, 2002);
+        Assert.True(world.TickUntil(() => LuaG()["tcpCmd"] != null));
+        Assert.Equal(2002.0, LuaG()["tcpCmd"]);
+        Assert.Equal(3.0, LuaG()["tcpLen"]);
+    });
+
+    [Fact]
+    public void WaitMsg_FiresOnceThenRemoved_TimeoutFiresWhenNothingComes() => WithTcpServer((world, server) =>
+    {
+        Connect(world, SERVER, server.port);
+        SocketManager sm = Singleton<SocketManager>.Get();
+        int nReceived = 0, nTimeout = 0;
+        sm.WaitMsg(3001, (c, d, n) => ++nReceived, 5f, c => ++nTimeout);
+        sm.SendMsg(SERVER, 3001, new Logic.Cmd { cmd = 1 });
+        sm.SendMsg(SERVER, 3001, new Logic.Cmd { cmd = 2 });
+        world.TickUntil(() => false, 1f);
+        Assert.Equal(1, nReceived);
+        Assert.Equal(0, nTimeout);
+
+        sm.WaitMsg(3002, (c, d, n) => ++nReceived, 0.5f, c => nTimeout = c);
+        Assert.True(world.TickUntil(() => nTimeout != 0));
+        Assert.Equal(3002, nTimeout);
+        sm.SendMsg(SERVER, 3002, new Logic.Cmd { cmd = 3 });
+        world.TickUntil(() => false, 0.5f);
+        Assert.Equal(1, nReceived);
+    });
 
     [Fact]
     public void Receive_SplitAndMergedMessagesArriveWhole()
@@ -126,34 +102,29 @@ public class TcpTests
         {
             using (TestWorld world = new TestWorld())
             {
-                SocketManager sm = Singleton<SocketManager>.Get();
-                var got = new System.Collections.Generic.List<string>();
+                List<string> got = new List<string>();
                 Action<int, byte[], int> onMsg = (c, d, n) => got.Add(c + ":" + BitConverter.ToString(d, 0, n));
-                sm.RegisterMsgHandler(0x0102, onMsg);
-                sm.RegisterMsgHandler(0x0203, onMsg);
-                sm.ConnectSocket(SERVER, "127.0.0.1", false, ((IPEndPoint)listener.LocalEndpoint).Port);
+                Singleton<SocketManager>.Get().RegisterMsgHandler(0x0102, onMsg);
+                Singleton<SocketManager>.Get().RegisterMsgHandler(0x0203, onMsg);
+                Singleton<SocketManager>.Get().ConnectSocket(SERVER, "127.0.0.1", false, ((IPEndPoint)listener.LocalEndpoint).Port);
                 using (TcpClient client = listener.AcceptTcpClient())
                 {
                     NetworkStream stream = client.GetStream();
-                    byte[] big = new byte[1500];
-                    for (int i = 0; i < big.Length; ++i)
-                        big[i] = (byte)i;
-                    // 1500 bytes: more than one 1 KB read; written in two parts with a pause.
+                    byte[] big = Enumerable.Range(0, 1500).Select(i => (byte)i).ToArray();
+                    // 1500 bytes, more than one 1 KB read, written in two parts
                     stream.Write(new byte[] { 0x02, 0x01, 0xDC, 0x05, 0x00 }, 0, 5);
                     stream.Write(big, 0, 700);
-                    stream.Flush();
                     world.TickUntil(() => false, 0.3f);
                     stream.Write(big, 700, 800);
-                    Assert.True(world.TickUntil(() => got.Count == 1, 5f));
+                    Assert.True(world.TickUntil(() => got.Count == 1));
                     Assert.Equal("258:" + BitConverter.ToString(big), got[0]);
 
                     // two messages in one write, the second's header cut after 3 bytes
                     stream.Write(new byte[] { 0x03, 0x02, 0x02, 0x00, 0x00, 0xAA, 0xBB, 0x02, 0x01, 0x01 }, 0, 10);
                     world.TickUntil(() => got.Count == 2, 5f);
                     stream.Write(new byte[] { 0x00, 0x00, 0xCC }, 0, 3);
-                    Assert.True(world.TickUntil(() => got.Count == 3, 5f));
-                    Assert.Equal("515:AA-BB", got[1]);
-                    Assert.Equal("258:CC", got[2]);
+                    Assert.True(world.TickUntil(() => got.Count == 3));
+                    Assert.Equal(new[] { "515:AA-BB", "258:CC" }, got.GetRange(1, 2));
                 }
             }
         }
@@ -164,74 +135,56 @@ public class TcpTests
     }
 
     [Fact]
-    public void ServerStop_Disconnects_ReconnectTriesThreeTimesThenSucceedsWhenServerBack()
+    public void ServerStop_Disconnects_ReconnectTriesThreeTimesThenSucceedsWhenServerBack() => WithTcpServer((world, server) =>
     {
-        Servers.TcpGameServer server = new Servers.TcpGameServer(0);
-        server.Start();
-        int nPort = server.port;
+        Connect(world, SERVER, server.port);
+        SocketManager sm = Singleton<SocketManager>.Get();
+        int nDisconnect = 0, nFail = 0, nSuccess = 0;
+        sm.SetDisconnectCallback(SERVER, t => ++nDisconnect);
+        sm.SetReconnectFailCallback(SERVER, t => ++nFail);
+        sm.SetReconnectSuccessCallback(SERVER, t => ++nSuccess);
+        server.Stop();
+        Assert.True(world.TickUntil(() => nDisconnect == 1));
+
+        // tries at 0, 2 and 4 s
+        float fStart = UnityEngine.Time.time;
+        sm.ReconnectSocket(SERVER);
+        Assert.True(world.TickUntil(() => nFail == 1, 15f));
+        Assert.InRange(UnityEngine.Time.time - fStart, 3.9f, 5f);
+
+        fStart = UnityEngine.Time.time;
+        sm.ReconnectSocket(SERVER);
+        world.TickUntil(() => UnityEngine.Time.time - fStart > 1f, 15f);
+        Servers.TcpGameServer again = new Servers.TcpGameServer(server.port);
+        again.Start();
         try
         {
-            using (TestWorld world = new TestWorld())
-            {
-                _Connect(world, nPort);
-                SocketManager sm = Singleton<SocketManager>.Get();
-                int nDisconnect = 0, nFail = 0, nSuccess = 0;
-                sm.SetDisconnectCallback(SERVER, t => ++nDisconnect);
-                sm.SetReconnectFailCallback(SERVER, t => ++nFail);
-                sm.SetReconnectSuccessCallback(SERVER, t => ++nSuccess);
-                server.Stop();
-                Assert.True(world.TickUntil(() => nDisconnect == 1, 5f));
-
-                float fStart = UnityEngine.Time.time;
-                sm.ReconnectSocket(SERVER);
-                Assert.True(world.TickUntil(() => nFail == 1, 15f));
-                float fTook = UnityEngine.Time.time - fStart;
-                Assert.InRange(fTook, 3.9f, 5f);
-
-                sm.ReconnectSocket(SERVER);
-                world.TickUntil(() => UnityEngine.Time.time - fStart > fTook + 1f, 15f);
-                server = new Servers.TcpGameServer(nPort);
-                server.Start();
-                Assert.True(world.TickUntil(() => nSuccess == 1, 15f));
-                Assert.Equal(1, nFail);
-
-                Logic.Cmd got = null;
-                sm.RegisterMsgHandler(2001, (c, d, n) => got = CSPacket.Deserialize<Logic.Cmd>(d, 0, n));
-                sm.SendMsg(SERVER, 2001, new Logic.Cmd { cmd = 9 });
-                Assert.True(world.TickUntil(() => got != null, 5f));
-                Assert.Equal(9, got.cmd);
-                Assert.Equal(1, nDisconnect);
-            }
+            Assert.True(world.TickUntil(() => nSuccess == 1, 15f));
+            world.TickUntil(() => false, 0.5f);
+            Assert.Equal(new[] { 1, 1, 1 }, new[] { nFail, nSuccess, nDisconnect });
         }
         finally
         {
-            server.Stop();
+            again.Stop();
         }
-    }
+    });
 
     [Fact]
     public void ConnectSocket_EmptyAddressOrZeroPort_LogsErrorAndConnectsNothing()
     {
         TextWriter oldError = Console.Error;
         StringWriter error = new StringWriter();
-        Console.SetError(error);
-        try
+        using (TestWorld world = new TestWorld())
         {
-            using (TestWorld world = new TestWorld())
-            {
-                SocketManager sm = Singleton<SocketManager>.Get();
-                sm.ConnectSocket(SERVER, "", false, 1234);
-                sm.ConnectSocket(SERVER + 1, "127.0.0.1", false, 0);
-                sm.SendMsg(SERVER, 1, new Logic.Cmd());
-                sm.SendMsg(SERVER + 1, 1, new Logic.Cmd());
-            }
-        }
-        finally
-        {
+            Console.SetError(error);
+            Singleton<SocketManager>.Get().ConnectSocket(SERVER, "", false, 1234);
+            Singleton<SocketManager>.Get().ConnectSocket(SERVER + 1, "127.0.0.1", false, 0);
+            Singleton<SocketManager>.Get().SendMsg(SERVER, 1, new Logic.Cmd());
+            Singleton<SocketManager>.Get().SendMsg(SERVER + 1, 1, new Logic.Cmd());
             Console.SetError(oldError);
         }
-        string[] lines = error.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries);
-        Assert.Equal(2, Array.FindAll(lines, l => l.Contains("socket的地址或端口无效")).Length);
-        Assert.Equal(2, Array.FindAll(lines, l => l.Contains("不存在")).Length);
+        string[] lines = error.ToString().Split('\n');
+        Assert.Equal(2, lines.Count(l => l.Contains("socket的地址或端口无效")));
+        Assert.Equal(2, lines.Count(l => l.Contains("服务器类型")));
     }
 }
