@@ -275,10 +275,11 @@ namespace cs
         {
             // Drains every queued message in one frame; messages with no listener are dropped
             // without notice.
-            lock (m_ackqueue)
             while(m_ackqueue.Count > 0)
             {
-                CSNetAck ack = m_ackqueue.Dequeue();
+                CSNetAck ack;
+                lock (m_ackqueue)
+                    ack = m_ackqueue.Dequeue();
                 int index = m_listListener.FindIndex((WebSocketListener value) => { return value.cmd == ack.Cmd; });
                 if (index >= 0)
                 {
