@@ -90,6 +90,7 @@ namespace Servers
             }
             catch (SocketException) { }
             catch (ObjectDisposedException) { }
+            catch (InvalidOperationException) { }
         }
 
         private void _ClientLoop(object a_client)

@@ -85,6 +85,7 @@ namespace Servers
             }
             catch (SocketException) { }
             catch (ObjectDisposedException) { }
+            catch (InvalidOperationException) { }
         }
 
         private void _Session(object a_client)
