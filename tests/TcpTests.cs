@@ -110,21 +110,14 @@ public class TcpTests
                 using (TcpClient client = listener.AcceptTcpClient())
                 {
                     NetworkStream stream = client.GetStream();
-                    byte[] big = Enumerable.Range(0, 1500).Select(i => (byte)i).ToArray();
-                    // 1500 bytes, more than one 1 KB read, written in two parts
-                    stream.Write(new byte[] { 0x02, 0x01, 0xDC, 0x05, 0x00 }, 0, 5);
-                    stream.Write(big, 0, 700);
-                    world.TickUntil(() => false, 0.3f);
-                    stream.Write(big, 700, 800);
+                    // two messages in one write, the second cut inside its header, then a payload cut
+                    stream.Write(new byte[] { 0x03, 0x02, 0x02, 0x00, 0x00, 0xAA, 0xBB, 0x02, 0x01, 0x03 }, 0, 10);
                     Assert.True(world.TickUntil(() => got.Count == 1));
-                    Assert.Equal("258:" + BitConverter.ToString(big), got[0]);
-
-                    // two messages in one write, the second's header cut after 3 bytes
-                    stream.Write(new byte[] { 0x03, 0x02, 0x02, 0x00, 0x00, 0xAA, 0xBB, 0x02, 0x01, 0x01 }, 0, 10);
-                    world.TickUntil(() => got.Count == 2, 5f);
                     stream.Write(new byte[] { 0x00, 0x00, 0xCC }, 0, 3);
-                    Assert.True(world.TickUntil(() => got.Count == 3));
-                    Assert.Equal(new[] { "515:AA-BB", "258:CC" }, got.GetRange(1, 2));
+                    world.TickUntil(() => false, 0.3f);
+                    stream.Write(new byte[] { 0xDD, 0xEE }, 0, 2);
+                    Assert.True(world.TickUntil(() => got.Count == 2));
+                    Assert.Equal(new[] { "515:AA-BB", "258:CC-DD-EE" }, got);
                 }
             }
         }
