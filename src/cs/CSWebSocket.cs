@@ -277,7 +277,9 @@ namespace cs
             // without notice.
             while(m_ackqueue.Count > 0)
             {
-                CSNetAck ack = m_ackqueue.Dequeue();
+                CSNetAck ack;
+                lock (m_ackqueue)
+                    ack = m_ackqueue.Dequeue();
                 int index = m_listListener.FindIndex((WebSocketListener value) => { return value.cmd == ack.Cmd; });
                 if (index >= 0)
                 {
@@ -394,9 +396,9 @@ namespace cs
                 Logger.LogEx("net", "收到消息：{0}", cmd.cmd);
                 // 将消息结果填充ack
                 ack.data = bytes;
-                // Enqueued from the socket thread and dequeued in Tick, with no lock around the
-                // queue.
-                m_ackqueue.Enqueue(ack);
+                // Enqueued from the socket thread and dequeued in Tick, both under the queue's lock.
+                lock (m_ackqueue)
+                    m_ackqueue.Enqueue(ack);
             }
         }
 
