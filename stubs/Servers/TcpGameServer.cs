@@ -5,37 +5,26 @@
 // progress; any other message is echoed back with its cmd.
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using lockstep.proto;
 
 namespace Servers
 {
-    public class TcpGameServer
+    public class TcpGameServer : LoopbackServer
     {
-        private int m_nPort;
-        private TcpListener m_listener;
-        private List<TcpClient> m_listClients = new List<TcpClient>();
         /// <summary>Every frame pushed so far, in frameId order.</summary>
         private List<FrameData> m_listFrames = new List<FrameData>();
         private int m_nNextFrameId;
-        private object m_locker = new object();
         private int m_nCmdFrameReq;
         private int m_nCmdFrameRsp;
         private int m_nCmdLostReq;
         private int m_nCmdLostRsp;
 
-        /// <summary>Port 0 picks a free port at Start; port tells which.</summary>
-        public TcpGameServer(int a_nPort)
+        public TcpGameServer(int a_nPort) : base(a_nPort)
         {
-            m_nPort = a_nPort;
         }
 
-        public int port { get { return m_nPort; } }
-
-        public void Start()
+        public override void Start()
         {
             // The command table is read here, on the caller's thread.
             cs.JsonBase cmds = cs.JsonBase.Load();
@@ -43,93 +32,36 @@ namespace Servers
             m_nCmdFrameRsp = cmds.GetCmdID("FrameSynchronizationDataRsp");
             m_nCmdLostReq = cmds.GetCmdID("SendLostFrameDataToClientReq");
             m_nCmdLostRsp = cmds.GetCmdID("SendLostFrameDataToClientRsp");
-
-            m_listener = new TcpListener(IPAddress.Loopback, m_nPort);
-            m_listener.Start();
-            m_nPort = ((IPEndPoint)m_listener.LocalEndpoint).Port;
-            Thread accept = new Thread(_AcceptLoop);
-            accept.IsBackground = true;
-            accept.Start(m_listener);
+            base.Start();
         }
 
-        /// <summary>Stops listening and closes every client connection.</summary>
-        public void Stop()
+        protected override void _Serve(TcpClient a_client)
         {
-            lock (m_locker)
-            {
-                if (m_listener != null)
-                    m_listener.Stop();
-                m_listener = null;
-                for (int i = 0; i < m_listClients.Count; ++i)
-                    m_listClients[i].Close();
-                m_listClients.Clear();
-            }
-        }
-
-        private void _AcceptLoop(object a_listener)
-        {
-            TcpListener listener = (TcpListener)a_listener;
-            try
-            {
-                while (true)
-                {
-                    TcpClient client = listener.AcceptTcpClient();
-                    lock (m_locker)
-                    {
-                        if (m_listener != listener)
-                        {
-                            client.Close();
-                            return;
-                        }
-                        m_listClients.Add(client);
-                    }
-                    Thread read = new Thread(_ClientLoop);
-                    read.IsBackground = true;
-                    read.Start(client);
-                }
-            }
-            catch (SocketException) { }
-            catch (ObjectDisposedException) { }
-            catch (InvalidOperationException) { }
-        }
-
-        private void _ClientLoop(object a_client)
-        {
-            TcpClient client = (TcpClient)a_client;
             byte[] data = new byte[4096];
             int nCount = 0;
-            try
+            NetworkStream stream = a_client.GetStream();
+            while (true)
             {
-                NetworkStream stream = client.GetStream();
-                while (true)
+                if (nCount == data.Length)
+                    Array.Resize(ref data, data.Length * 2);
+                int nRead = stream.Read(data, nCount, data.Length - nCount);
+                if (nRead <= 0)
+                    break;
+                nCount += nRead;
+                // Whole messages are handled; a partial one (or a lone stray byte) stays for the next read.
+                int nStart = 0;
+                while (nCount - nStart >= 5)
                 {
-                    if (nCount == data.Length)
-                        Array.Resize(ref data, data.Length * 2);
-                    int nRead = stream.Read(data, nCount, data.Length - nCount);
-                    if (nRead <= 0)
+                    int nCmd = data[nStart] | data[nStart + 1] << 8;
+                    int nLength = data[nStart + 2] | data[nStart + 3] << 8 | data[nStart + 4] << 16;
+                    if (nCount - nStart - 5 < nLength)
                         break;
-                    nCount += nRead;
-                    // Whole messages are handled; a partial one (or a lone stray byte) stays for the next read.
-                    int nStart = 0;
-                    while (nCount - nStart >= 5)
-                    {
-                        int nCmd = data[nStart] | data[nStart + 1] << 8;
-                        int nLength = data[nStart + 2] | data[nStart + 3] << 8 | data[nStart + 4] << 16;
-                        if (nCount - nStart - 5 < nLength)
-                            break;
-                        _HandleMsg(stream, nCmd, data, nStart + 5, nLength);
-                        nStart += 5 + nLength;
-                    }
-                    Buffer.BlockCopy(data, nStart, data, 0, nCount - nStart);
-                    nCount -= nStart;
+                    _HandleMsg(stream, nCmd, data, nStart + 5, nLength);
+                    nStart += 5 + nLength;
                 }
+                Buffer.BlockCopy(data, nStart, data, 0, nCount - nStart);
+                nCount -= nStart;
             }
-            catch (IOException) { }
-            catch (ObjectDisposedException) { }
-            catch (InvalidOperationException) { }
-            lock (m_locker)
-                m_listClients.Remove(client);
-            client.Close();
         }
 
         private void _HandleMsg(NetworkStream a_stream, int a_nCmd, byte[] a_data, int a_nStart, int a_nLength)

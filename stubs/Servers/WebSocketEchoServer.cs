@@ -5,7 +5,6 @@
 // session is being opened, which .NET does not support, and then drops the connection.
 using System;
 using System.Collections.Generic;
-using System.Net;
 using System.Net.Sockets;
 using System.Net.WebSockets;
 using System.Security.Cryptography;
@@ -14,102 +13,49 @@ using System.Threading;
 
 namespace Servers
 {
-    public class WebSocketEchoServer
+    public class WebSocketEchoServer : LoopbackServer
     {
-        private int m_nPort;
-        private TcpListener m_listener;
-        private Dictionary<TcpClient, WebSocket> m_dictClients = new Dictionary<TcpClient, WebSocket>();
-        private object m_locker = new object();
+        private List<WebSocket> m_listSockets = new List<WebSocket>();
 
-        /// <summary>Port 0 picks a free port at Start; port tells which.</summary>
-        public WebSocketEchoServer(int a_nPort)
+        public WebSocketEchoServer(int a_nPort) : base(a_nPort)
         {
-            m_nPort = a_nPort;
         }
 
-        public int port { get { return m_nPort; } }
-
-        public void Start()
-        {
-            m_listener = new TcpListener(IPAddress.Loopback, m_nPort);
-            m_listener.Start();
-            m_nPort = ((IPEndPoint)m_listener.LocalEndpoint).Port;
-            Thread accept = new Thread(_AcceptLoop);
-            accept.IsBackground = true;
-            accept.Start(m_listener);
-        }
-
-        /// <summary>Stops listening and closes every session: a close frame where it can be sent, then the connection.</summary>
-        public void Stop()
+        /// <summary>Sends a close frame to every session where it can, then closes the connections.</summary>
+        public override void Stop()
         {
             lock (m_locker)
             {
-                if (m_listener != null)
-                    m_listener.Stop();
-                m_listener = null;
-                foreach (KeyValuePair<TcpClient, WebSocket> pair in m_dictClients)
+                foreach (WebSocket socket in m_listSockets)
                 {
                     try
                     {
-                        if (pair.Value != null)
-                            pair.Value.CloseOutputAsync(WebSocketCloseStatus.EndpointUnavailable, null, CancellationToken.None).Wait(1000);
+                        socket.CloseOutputAsync(WebSocketCloseStatus.EndpointUnavailable, null, CancellationToken.None).Wait(1000);
                     }
                     catch (Exception) { }
-                    pair.Key.Close();
                 }
-                m_dictClients.Clear();
+                m_listSockets.Clear();
             }
+            base.Stop();
         }
 
-        private void _AcceptLoop(object a_listener)
+        protected override void _Serve(TcpClient a_client)
         {
-            TcpListener listener = (TcpListener)a_listener;
-            try
-            {
-                while (true)
-                {
-                    TcpClient client = listener.AcceptTcpClient();
-                    lock (m_locker)
-                    {
-                        if (m_listener != listener)
-                        {
-                            client.Close();
-                            return;
-                        }
-                        m_dictClients.Add(client, null);
-                    }
-                    Thread session = new Thread(_Session);
-                    session.IsBackground = true;
-                    session.Start(client);
-                }
-            }
-            catch (SocketException) { }
-            catch (ObjectDisposedException) { }
-            catch (InvalidOperationException) { }
-        }
-
-        private void _Session(object a_client)
-        {
-            TcpClient client = (TcpClient)a_client;
-            try
-            {
-                NetworkStream stream = client.GetStream();
-                if (_Handshake(stream))
-                {
-                    WebSocket socket = WebSocket.CreateFromStream(stream, true, null, TimeSpan.FromSeconds(30));
-                    lock (m_locker)
-                    {
-                        if (!m_dictClients.ContainsKey(client))
-                            return;
-                        m_dictClients[client] = socket;
-                    }
-                    _Echo(socket);
-                }
-            }
-            catch (Exception) { }
+            NetworkStream stream = a_client.GetStream();
+            if (!_Handshake(stream))
+                return;
+            WebSocket socket = WebSocket.CreateFromStream(stream, true, null, TimeSpan.FromSeconds(30));
             lock (m_locker)
-                m_dictClients.Remove(client);
-            client.Close();
+                m_listSockets.Add(socket);
+            try
+            {
+                _Echo(socket);
+            }
+            finally
+            {
+                lock (m_locker)
+                    m_listSockets.Remove(socket);
+            }
         }
 
         /// <summary>Reads the upgrade request and answers 101 with the key's accept value, or 404.</summary>
