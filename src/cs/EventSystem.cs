@@ -50,11 +50,6 @@ namespace cs
                 listeners.RemoveListener(a_listener);
         }
 
-        public void RemoveListener(int a_nID, UnityAction<Event> a_listener)
-        {
-            RemoveListener(_GetName(a_nID), a_listener);
-        }
-
         public void SendEventImmediate(string a_strName, params object[] a_args)
         {
             _Dispatch(_CreateEvent(a_strName, a_args));

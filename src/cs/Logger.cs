@@ -5,10 +5,6 @@ namespace cs
 {
     public enum ELogColor
     {
-        White,
-        Red,
-        Green,
-        Yellow,
         Aqua,
     }
 
