@@ -84,17 +84,13 @@ namespace LuaInterface
         }
 
         public void Push(int a_nValue) { _Lua.PushInteger(a_nValue); }
-        public void Push(long a_nValue) { _Lua.PushInteger(a_nValue); }
         public void Push(float a_fValue) { _Lua.PushNumber(a_fValue); }
-        public void Push(double a_dValue) { _Lua.PushNumber(a_dValue); }
         public void Push(bool a_bValue) { _Lua.PushBoolean(a_bValue); }
         public void Push(string a_strValue) { ToLua._Push(_Lua, a_strValue); }
         public void Push(byte[] a_arrValue) { ToLua._Push(_Lua, a_arrValue); }
         public void Push(float[] a_arrValue) { ToLua._Push(_Lua, a_arrValue); }
         public void Push(LuaBaseRef a_ref) { ToLua._Push(_Lua, a_ref); }
         public void Push(Enum a_value) { ToLua._Push(_Lua, a_value); }
-        public void Push(Delegate a_value) { ToLua._Push(_Lua, a_value); }
-        public void Push(object a_value) { ToLua._Push(_Lua, a_value); }
         public void PushObject(object a_value) { ToLua._Push(_Lua, a_value); }
         public void PushSealed<T>(T a_value) { ToLua._Push(_Lua, a_value); }
 

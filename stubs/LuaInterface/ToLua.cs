@@ -15,8 +15,6 @@ namespace LuaInterface
 
         public static void Push(IntPtr L, Delegate a_value) { _Push(_Lua(L), a_value); }
 
-        public static void Push(IntPtr L, object a_value) { _Push(_Lua(L), a_value); }
-
         internal static Lua _Lua(IntPtr L)
         {
             Lua lua = Lua.FromIntPtr(L);
