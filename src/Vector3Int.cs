@@ -76,17 +76,17 @@ public struct Vector3Int
 	
 	public static Vector3Int operator*(Vector3Int a_left, Vector3Int a_right)
 	{
-		// Dividing by intRate keeps the scale. The int product is formed first, so it can
-		// overflow, and the division truncates toward zero.
-		return new Vector3Int(a_left.x * a_right.x/cs.Utility.intRate, a_left.y * a_right.y/cs.Utility.intRate, a_left.z * a_right.z/cs.Utility.intRate);
+		// Dividing by intRate keeps the scale. The product is formed in long, and the division
+		// truncates toward zero.
+		return new Vector3Int((int)((long)a_left.x * a_right.x/cs.Utility.intRate), (int)((long)a_left.y * a_right.y/cs.Utility.intRate), (int)((long)a_left.z * a_right.z/cs.Utility.intRate));
 	}
 	
 	public static Vector3Int operator*(Vector3Int a_left, int a_right)
 	{
         Vector3Int nVector = new Vector3Int(a_left);
-        nVector.x = nVector.x * a_right/cs.Utility.intRate;
-        nVector.y = nVector.y * a_right/cs.Utility.intRate;
-        nVector.z = nVector.z * a_right/cs.Utility.intRate;
+        nVector.x = (int)((long)nVector.x * a_right/cs.Utility.intRate);
+        nVector.y = (int)((long)nVector.y * a_right/cs.Utility.intRate);
+        nVector.z = (int)((long)nVector.z * a_right/cs.Utility.intRate);
 
         return nVector;
 	}

@@ -109,4 +109,24 @@ public class AudioTests
             Assert.Equal(2, Probe.sources.Count);
         }
     }
+
+    [Fact]
+    public void PlayAudio_LoopKeepsPlayingUntilStopped()
+    {
+        using (TestWorld world = new TestWorld())
+        {
+            Probe.sources.Clear();
+            WritePrefab(world, "Test/Loop.prefab", 1f);
+            AudioManager audio = Singleton<AudioManager>.Get();
+            int nID = audio.PlayAudio("Test/Loop.prefab", true);
+            world.Tick(61);
+            AudioSource source = Probe.sources[0];
+            Assert.True(source.isPlaying);
+            Assert.False(Destroyed(source));
+
+            audio.StopAudio(nID);
+            Assert.False(source.isPlaying);
+            Assert.True(Destroyed(source));
+        }
+    }
 }

@@ -59,6 +59,14 @@ public class MiscJobTests
     }
 
     [Fact]
+    public void Vector3Int_LargeProductsDoNotOverflow()
+    {
+        Vector3Int a = new Vector3Int(50000, -50000, 0);
+        Assert.True(a * a == new Vector3Int(2500000, 2500000, 0));
+        Assert.True(a * 50000 == new Vector3Int(2500000, -2500000, 0));
+    }
+
+    [Fact]
     public void Vector3Int_TruncatesTowardZero()
     {
         Assert.True(Vector3Int.FromVector3(new Vector3(0.0019f, -0.0019f, 2.5009f)) == new Vector3Int(1, -1, 2500));

@@ -73,6 +73,19 @@ public class TcpTests
     });
 
     [Fact]
+    public void ConnectSocket_AgainOnConnectedSocket_KeepsTheStreamInStep() => WithTcpServer((world, server) =>
+    {
+        Connect(world, SERVER, server.port);
+        SocketManager sm = Singleton<SocketManager>.Get();
+        sm.ConnectSocket(SERVER, "127.0.0.1", false, server.port);
+        Shop.GoodsBuyReq got = null;
+        sm.RegisterMsgHandler(2001, (c, d, n) => got = CSPacket.Deserialize<Shop.GoodsBuyReq>(d, 0, n));
+        sm.SendMsg(SERVER, 2001, new Shop.GoodsBuyReq { Cmd = 2001, roleId = "r2", goodsId = 8 });
+        Assert.True(world.TickUntil(() => got != null, 3f));
+        Assert.Equal("r2", got.roleId);
+    });
+
+    [Fact]
     public void WaitMsg_FiresOnceThenRemoved_TimeoutFiresWhenNothingComes() => WithTcpServer((world, server) =>
     {
         Connect(world, SERVER, server.port);

@@ -125,7 +125,7 @@ namespace cs
                 audioSrc.loop = a_bLoop;
                 audioSrc.volume = a_fVolume;
 
-                audioSrc.PlayOneShot(audioSrc.clip);
+                audioSrc.Play();
 
                 int nID = _GetValidID();
                 AudioObj   newAudio = m_objPool.Get();

@@ -27,7 +27,7 @@ namespace cs
         private DynamicBuffer m_sendBytes = new DynamicBuffer();
         private byte[] m_receiveCmd = new byte[4];
         private byte[] m_receiveLenthByte = new byte[4];
-        private static byte[] ms_tmp = new byte[1];
+        private static byte[] ms_tmp = new byte[0];
 
         private DynamicBuffer m_cacheBytes = new DynamicBuffer();
         private DynamicBuffer m_tempBytes = new DynamicBuffer();
@@ -78,8 +78,9 @@ namespace cs
         {
             get
             {
-                // Probes the connection by sending one byte without blocking. Only a send that
-                // does not throw, or a SocketException whose code is Success, counts as connected.
+                // Probes the connection with a zero-length send without blocking, so nothing is
+                // written. Only a send that does not throw, or a SocketException whose code is
+                // Success, counts as connected.
                 if (m_socket == null)
                     return false;
                 bool blockingState = m_socket.Blocking;
