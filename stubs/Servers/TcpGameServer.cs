@@ -1,8 +1,9 @@
 // Stand-in for the game's TCP game server. It speaks the 5-byte header protocol of cs.Socket
-// (2 bytes cmd, 3 bytes payload length, little-endian, then the payload) and the lockstep messages:
-// SendFrameDataReq pushes to its sender a FrameSynchronizationDataRsp with one new frame carrying
-// the command; SendLostFrameDataToClientReq is answered with the frames pushed after the given
-// progress; any other message is echoed back with its cmd.
+// (2 bytes cmd, 3 bytes payload length, little-endian, then the payload) and the lockstep messages.
+// Frames are kept per battle (the request's uniqueKey), each battle numbering its own from 0.
+// SendFrameDataReq pushes to its sender a FrameSynchronizationDataRsp with the battle's next frame
+// carrying the command; SendLostFrameDataToClientReq is answered with the battle's frames pushed
+// after the given progress; any other message is echoed back with its cmd.
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -12,9 +13,8 @@ namespace Servers
 {
     public class TcpGameServer : LoopbackServer
     {
-        /// <summary>Every frame pushed so far, in frameId order.</summary>
-        private List<FrameData> m_listFrames = new List<FrameData>();
-        private int m_nNextFrameId;
+        /// <summary>Every frame pushed so far per battle's uniqueKey, in frameId order.</summary>
+        private Dictionary<string, List<FrameData>> m_dictFrames = new Dictionary<string, List<FrameData>>();
         private int m_nCmdFrameReq;
         private int m_nCmdFrameRsp;
         private int m_nCmdLostReq;
@@ -72,12 +72,14 @@ namespace Servers
                 FrameSynchronizationDataRsp rsp = new FrameSynchronizationDataRsp();
                 lock (m_locker)
                 {
+                    if (!m_dictFrames.TryGetValue(req.uniqueKey, out List<FrameData> listFrames))
+                        m_dictFrames[req.uniqueKey] = listFrames = new List<FrameData>();
                     FrameData frame = new FrameData();
-                    frame.frameId = m_nNextFrameId++;
+                    frame.frameId = listFrames.Count;
                     frame.frameSynProcess = frame.frameId;
                     if (req.frameCmdData != null)
                         frame.frameCmdDatas.Add(req.frameCmdData);
-                    m_listFrames.Add(frame);
+                    listFrames.Add(frame);
                     rsp.frameDatas.Add(frame);
                 }
                 _Send(a_stream, m_nCmdFrameRsp, cs.CSPacket.Serialize(rsp));
@@ -89,10 +91,11 @@ namespace Servers
                 rsp.Code = (int)ErrorCode.Success;
                 lock (m_locker)
                 {
-                    for (int i = 0; i < m_listFrames.Count; ++i)
+                    m_dictFrames.TryGetValue(req.uniqueKey, out List<FrameData> listFrames);
+                    for (int i = 0; listFrames != null && i < listFrames.Count; ++i)
                     {
-                        if (m_listFrames[i].frameSynProcess > req.frameSynProcess)
-                            rsp.frameDatas.Add(m_listFrames[i]);
+                        if (listFrames[i].frameSynProcess > req.frameSynProcess)
+                            rsp.frameDatas.Add(listFrames[i]);
                     }
                 }
                 bool bAny = rsp.frameDatas.Count > 0;
