@@ -57,7 +57,7 @@ public class EventsTests
         {
             string strPath = Path.Combine(world.dataPath, "listener.lua");
             Directory.CreateDirectory(world.dataPath);
-            File.WriteAllText(strPath, "count = 0\nfunction onPing(e) count = count + 1 end\n");
+            File.WriteAllText(strPath, "count = 0\nfunction onPing(e) count = count + 1; got = e.name .. \",\" .. e.id .. \",\" .. e.args[1] end\n");
             LuaState lua = cs.Singleton<cs.LuaManager>.Get().luaState;
             lua.DoFile(strPath);
 
@@ -66,8 +66,10 @@ public class EventsTests
             UnityAction<cs.Event> csListener = e => ++nCsGot;
             events.AddListener("Ping", (UnityAction<cs.Event>)DelegateFactory.CreateDelegate(typeof(UnityAction<cs.Event>), lua.GetFunction("onPing")));
             events.AddListener("Ping", csListener);
-            events.SendEventImmediate("Ping");
+            events.DefineEvent(5002, "Ping");
+            events.SendEventImmediate("Ping", "x");
             Assert.Equal(1.0, lua.GetTable("_G")["count"]);
+            Assert.Equal("Ping,5002,x", lua.GetTable("_G")["got"]);
             Assert.Equal(1, nCsGot);
 
             // Removed while an event waits: the queued event reaches neither.

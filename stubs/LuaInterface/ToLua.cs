@@ -1,5 +1,6 @@
 // Stands in for the LuaInterface (tolua) runtime, built on KeraLua: moving values between C# and Lua.
 using System;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
 using KeraLua;
@@ -10,6 +11,7 @@ namespace LuaInterface
     {
         private const string OBJECT_META = "LuaInterface.object";
         private static readonly KeraLua.LuaFunction ms_fnGc = _Gc;
+        private static readonly KeraLua.LuaFunction ms_fnIndex = _Index;
 
         public static void Push(IntPtr L, Enum a_value) { _Push(_Lua(L), a_value); }
 
@@ -22,7 +24,8 @@ namespace LuaInterface
             return lua;
         }
 
-        // Enums go as integers, numbers, strings and bools as themselves, other objects as userdata.
+        // Enums go as integers, numbers, strings and bools as themselves, float[] and object[] as
+        // tables, other objects as userdata whose public fields and properties a script reads.
         internal static void _Push(Lua a_lua, object a_value)
         {
             switch (a_value)
@@ -32,11 +35,11 @@ namespace LuaInterface
                 case bool b: a_lua.PushBoolean(b); return;
                 case string s: a_lua.PushString(s); return;
                 case byte[] arr: a_lua.PushBuffer(arr); return;
-                case float[] arr:
+                case Array arr when arr is float[] || arr is object[]:
                     a_lua.CreateTable(arr.Length, 0);
                     for (int i = 0; i < arr.Length; ++i)
                     {
-                        a_lua.PushNumber(arr[i]);
+                        _Push(a_lua, arr.GetValue(i));
                         a_lua.RawSetInteger(-2, i + 1);
                     }
                     return;
@@ -56,6 +59,8 @@ namespace LuaInterface
             {
                 a_lua.PushCFunction(ms_fnGc);
                 a_lua.SetField(-2, "__gc");
+                a_lua.PushCFunction(ms_fnIndex);
+                a_lua.SetField(-2, "__index");
             }
             a_lua.SetMetaTable(-2);
         }
@@ -88,6 +93,18 @@ namespace LuaInterface
                 case LuaType.UserData: return _ToObject(lua, a_nIndex);
                 default: return null;
             }
+        }
+
+        // obj.name: the public field or property of that name, else nil.
+        private static int _Index(IntPtr L)
+        {
+            Lua lua = _Lua(L);
+            object obj = _ToObject(lua, 1);
+            string strName = lua.ToString(2, false);
+            FieldInfo field = obj?.GetType().GetField(strName);
+            PropertyInfo prop = obj?.GetType().GetProperty(strName);
+            _Push(lua, field != null ? field.GetValue(obj) : prop != null && prop.GetIndexParameters().Length == 0 ? prop.GetValue(obj) : null);
+            return 1;
         }
 
         private static int _Gc(IntPtr L)
