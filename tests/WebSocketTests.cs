@@ -34,12 +34,13 @@ public class WebSocketTests
         Shop.GoodsBuyReq got = null;
         ws.AddListener(2001, d => { got = CSPacket.Deserialize<Shop.GoodsBuyReq>(d, 0, d.Length); g["nativeDone"] = true; });
         ws.AddListener(2001, TcpTests.LoadLua(world, "OnWsMsg", "function OnWsMsg(ack) wsCmd = ack.Cmd; wsLen = #ack.data; wsAfterNative = nativeDone end"));
-        ws.Send(new Shop.GoodsBuyReq { Cmd = 2001, roleId = "r1", goodsId = 3 });
+        Shop.GoodsBuyReq req = new Shop.GoodsBuyReq { Cmd = 2001, roleId = "r1", goodsId = 3 };
+        ws.Send(req);
         Assert.True(world.TickUntil(() => got != null));
         Assert.Equal("r1", got.roleId);
         Assert.Equal(3, got.goodsId);
         Assert.Equal(2001.0, g["wsCmd"]);
-        Assert.Equal((double)CSPacket.Serialize(new Shop.GoodsBuyReq { Cmd = 2001, roleId = "r1", goodsId = 3 }).Length, g["wsLen"]);
+        Assert.Equal((double)CSPacket.Serialize(req).Length, g["wsLen"]);
         Assert.Equal(true, g["wsAfterNative"]);
     });
 
