@@ -266,7 +266,6 @@ public class D2FrameSyncManager : cs.FrameSyncManager
 
         // Leaving recovery, so later packets are applied directly again.
         m_state = EState.Update;
-        cs.Singleton<cs.EventSystem>.Get().SendEventImmediate((int)ED2EventID.EID_D2_Net_ReenterBattleFail, rsp.Code);
     }
     #endregion
 

@@ -153,8 +153,9 @@ public class LockstepTests
             Assert.Equal(15, _ReadLostReq(world, client).frameSynProcess);
             _PushFrames(client, 6, 16);
             _SendLost(client, 7, 0, 0);
-            Assert.True(world.TickUntil(() => codes.Count == 2));
-            Assert.Equal(new object[] { 0, 7 }, codes);
+            Assert.True(world.TickUntil(() => codes.Count > 0));
+            // the successful recovery above raised no failure event
+            Assert.Equal(new object[] { 7 }, codes);
             Assert.Equal(6, m_listPlayed.Count);
 
             fsm.ReenterBattle();
