@@ -64,12 +64,23 @@ public class TcpTests
         Assert.Equal("r1", got.roleId);
         Assert.Equal(7, got.goodsId);
 
-        sm.RegisterMsgHandler(2002, LoadLua(world, "OnTcpMsg", "function OnTcpMsg(cmd, buf) tcpCmd = cmd; tcpLen = #buf end"));
+        sm.RegisterMsgHandler(2002, LoadLua(world, "OnTcpMsg", "function OnTcpMsg(cmd, buf) tcpCmd = cmd; tcpLen = #buf end\n"
+            + "waitSelf = setmetatable({}, { __gc = function() waitSelfFreed = true end })\n"
+            + "function FreeWaitSelf() waitSelf = nil; collectgarbage(); collectgarbage() end"));
         CSNetData.data = new byte[] { 1, 2, 3 };
         sm.SendLuaMessage(SERVER, 2002);
         Assert.True(world.TickUntil(() => LuaG()["tcpCmd"] != null));
         Assert.Equal(2002.0, LuaG()["tcpCmd"]);
         Assert.Equal(3.0, LuaG()["tcpLen"]);
+
+        // a pooled Lua handler taken again lets go of the timeout callback and self of its last use
+        LuaState lua = Singleton<LuaManager>.Get().luaState;
+        sm.WaitMsg(2003, lua.GetFunction("OnTcpMsg"), null, 5f, lua.GetFunction("FreeWaitSelf"), lua.GetTable("waitSelf"));
+        sm.SendLuaMessage(SERVER, 2003);
+        Assert.True(world.TickUntil(() => (double)LuaG()["tcpCmd"] == 2003.0));
+        sm.RegisterMsgHandler(2004, lua.GetFunction("OnTcpMsg"));
+        lua.GetFunction("FreeWaitSelf").Call();
+        Assert.Equal(true, LuaG()["waitSelfFreed"]);
     });
 
     [Fact]
@@ -107,7 +118,7 @@ public class TcpTests
     });
 
     [Fact]
-    public void Receive_SplitAndMergedMessagesArriveWhole()
+    public void Receive_SplitAndMergedMessagesArriveWhole_LargeSendsBackToBackLeaveWhole()
     {
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
@@ -131,6 +142,21 @@ public class TcpTests
                     stream.Write(new byte[] { 0xDD, 0xEE }, 0, 2);
                     Assert.True(world.TickUntil(() => got.Count == 2));
                     Assert.Equal(new[] { "515:AA-BB", "258:CC-DD-EE" }, got);
+
+                    // the second send starts while the peer has not yet read the first
+                    for (byte b = 1; b <= 2; ++b)
+                    {
+                        CSNetData.data = Enumerable.Repeat(b, 4 << 20).ToArray();
+                        Singleton<SocketManager>.Get().SendLuaMessage(SERVER, 0x0300 + b);
+                    }
+                    for (byte b = 1; b <= 2; ++b)
+                    {
+                        byte[] head = new byte[5], data = new byte[4 << 20];
+                        stream.ReadExactly(head, 0, 5);
+                        stream.ReadExactly(data, 0, data.Length);
+                        Assert.Equal(new byte[] { b, 3, 0, 0, 0x40 }, head);
+                        Assert.True(data.All(x => x == b));
+                    }
                 }
             }
         }
@@ -155,6 +181,7 @@ public class TcpTests
         // tries at 0, 2 and 4 s
         float fStart = UnityEngine.Time.time;
         sm.ReconnectSocket(SERVER);
+        sm.Tick(0.01f);
         Assert.True(world.TickUntil(() => nFail == 1, 15f));
         Assert.InRange(UnityEngine.Time.time - fStart, 3.9f, 5f);
 
@@ -174,6 +201,19 @@ public class TcpTests
             again.Stop();
         }
     });
+
+    [Fact]
+    public void ConnectSocket_UnparsableAddress_ReportsConnectFailure()
+    {
+        using (TestWorld world = new TestWorld())
+        {
+            bool? bConnected = null;
+            Singleton<SocketManager>.Get().SetConnectCallback(SERVER, (t, b) => bConnected = b);
+            Singleton<SocketManager>.Get().ConnectSocket(SERVER, "not-an-address", false, 1234);
+            Assert.True(world.TickUntil(() => bConnected != null, 2f));
+            Assert.False(bConnected);
+        }
+    }
 
     [Fact]
     public void ConnectSocket_EmptyAddressOrZeroPort_LogsErrorAndConnectsNothing()

@@ -65,14 +65,14 @@ namespace cs
         public abstract void HandleMessageTimeout();
 
         /// <summary>
-        /// Resets only the base fields; _OnClear, which releases callbacks, is not called from
-        /// here.
+        /// Resets the base fields and releases the callbacks through _OnClear.
         /// </summary>
         public void Clear()
         {
             m_nCmd = -1;
             m_fTimeLimit = 0f;
             m_fCurrentWaitTime = 0f;
+            _OnClear();
         }
 
         protected abstract void _OnClear();

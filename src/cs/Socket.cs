@@ -80,7 +80,7 @@ namespace cs
             {
                 // Probes the connection with a zero-length send without blocking, so nothing is
                 // written. Only a send that does not throw, or a SocketException whose code is
-                // Success, counts as connected.
+                // Success or WouldBlock, counts as connected.
                 if (m_socket == null)
                     return false;
                 bool blockingState = m_socket.Blocking;
@@ -103,7 +103,7 @@ namespace cs
                 }
                 catch (SocketException e)
                 {
-                    if (e.SocketErrorCode == SocketError.Success)
+                    if (e.SocketErrorCode == SocketError.Success || e.SocketErrorCode == SocketError.WouldBlock)
                         return true;
                     return false;
                 }
@@ -258,7 +258,7 @@ namespace cs
                 m_fReconnectTime -= a_fElapsed;
                 // The timer is not reset here. It is set again only by a reconnect failure (to 2
                 // s) or cleared by a reconnect success, so each expiry makes exactly one attempt.
-                if (m_fReconnectTime < 0)
+                if (m_fReconnectTime <= 0)
                 {
                     // Decremented before the attempt, so the count is the number of attempts still
                     // allowed after this one.
@@ -278,6 +278,9 @@ namespace cs
             {
                 var data = CSPacket.Serialize(msg);
                 var realMsg = _PackMsgForSend(a_nCmd, data);
+                // A new event args for each send, because the previous send may still be running.
+                m_sendSAEA = new SocketAsyncEventArgs();
+                m_sendSAEA.Completed += new EventHandler<SocketAsyncEventArgs>(_OnSendComplete);
                 m_sendSAEA.SetBuffer(realMsg.data, 0, realMsg.dataCount);
                 // SendAsync returning false means the send finished synchronously and Completed
                 // will not fire, so the handler is called directly.
@@ -297,6 +300,9 @@ namespace cs
             {
                 var data = CSPacket.Serialize(msg);
                 DynamicBuffer realMsg = _PackMsgForSend(a_nCmd, data);
+                // A new event args for each send, because the previous send may still be running.
+                m_sendSAEA = new SocketAsyncEventArgs();
+                m_sendSAEA.Completed += new EventHandler<SocketAsyncEventArgs>(_OnSendComplete);
                 m_sendSAEA.SetBuffer(realMsg.data, 0, realMsg.dataCount);
                 if (!m_socket.SendAsync(m_sendSAEA))
                     _OnSendComplete(m_socket, m_sendSAEA);
@@ -314,6 +320,9 @@ namespace cs
             {
                 // The payload is whatever CSNetData.data holds at the time of the call.
                 var realMsg = _PackMsgForSend(a_nCmd, CSNetData.data);
+                // A new event args for each send, because the previous send may still be running.
+                m_sendSAEA = new SocketAsyncEventArgs();
+                m_sendSAEA.Completed += new EventHandler<SocketAsyncEventArgs>(_OnSendComplete);
                 m_sendSAEA.SetBuffer(realMsg.data, 0, realMsg.dataCount);
                 if (!m_socket.SendAsync(m_sendSAEA))
                     _OnSendComplete(m_socket, m_sendSAEA);
@@ -339,11 +348,10 @@ namespace cs
             m_headByte[2] = m_lengthByte[0];
             m_headByte[3] = m_lengthByte[1];
             m_headByte[4] = m_lengthByte[2];
-            m_sendBytes.Clear();
+            m_sendBytes = new DynamicBuffer();
             m_sendBytes.AddData(m_headByte, 0, 5);
             m_sendBytes.AddData(a_data, 0, a_data.Length);
-            // The result is the shared m_sendBytes, so each call overwrites the previous packet.
-            // The send methods hand it to the shared m_sendSAEA at once.
+            // Each call makes a new buffer, so a packet that is still being sent is not overwritten.
             return m_sendBytes;
         }
 
@@ -510,8 +518,7 @@ namespace cs
 
         /// <summary>
         /// Does nothing while a socket already exists, so Close or _ClearSocket must run before
-        /// connecting again. An exception is only logged; no fail flag is set, so no fail callback
-        /// runs.
+        /// connecting again. An exception is logged and raises the connect or reconnect fail flag.
         /// </summary>
         private void _InitSocket(string a_addr, bool a_bDomainName, int a_port, bool a_bReconnect = false)
         {
@@ -584,9 +591,17 @@ namespace cs
             catch (System.Exception e)
             {
                 if (a_bReconnect)
+                {
                     Logger.Error("socket重新连接异常" + e.Message);
+                    lock (m_lockerForReconnectFail)
+                        m_bReconnectFailDirty = true;
+                }
                 else
+                {
                     Logger.Error("socket连接异常" + e.Message);
+                    lock (m_lockerForConnectFail)
+                        m_bConnectFailDirty = true;
+                }
             }
         }//~_InitSocket
 
