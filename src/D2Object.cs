@@ -20,7 +20,8 @@ public class D2Object
 	}
 	
 	/// <summary>
-	/// The handle slot is released only when the object is finalized, not in Destroy.
+	/// The handle slot is released only when the object is finalized, not in Destroy. The stub
+	/// holds the object weakly, so that it can be finalized.
 	/// </summary>
 	~D2Object()
 	{
@@ -33,10 +34,11 @@ public class D2Object
 	{
 		cs.HandleManager<D2ObjectStub> manager = ms_handleManager;
 		D2ObjectStub stub = manager.GetReference(handle);
-		if(stub != null)
+		D2Object obj = stub != null ? stub.obj : null;
+		if(obj != null)
 		{
-			if(!stub.obj.isDestroied)
-				return stub.obj;
+			if(!obj.isDestroied)
+				return obj;
 		}
 		
 		return null;
@@ -73,7 +75,13 @@ public class D2Object
 
 internal class D2ObjectStub
 {
-	public D2Object obj;
+	System.WeakReference<D2Object> m_obj = new System.WeakReference<D2Object>(null);
+
+	public D2Object obj
+	{
+		get{D2Object obj; m_obj.TryGetTarget(out obj); return obj;}
+		set{m_obj.SetTarget(value);}
+	}
 
     public D2ObjectStub() { }
 }

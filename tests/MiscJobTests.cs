@@ -24,10 +24,25 @@ public class MiscJobTests
         }
         Assert.Null(D2Object.GetObjectRef(obj.handle));
         Assert.Single(log.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries), "destroy D2Object");
+
+        // a destroyed object that nothing holds is collected and finalized, which frees its slot
+        WeakReference weak = _DestroyedAndDropped();
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+        GC.Collect();
+        Assert.False(weak.IsAlive);
     }
 
-    // D2Object frees its slot only in its finalizer, which never runs while the manager's stub holds
-    // the object, so the slot rule D2Object rests on is checked on the manager itself.
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    private static WeakReference _DestroyedAndDropped()
+    {
+        D2Object obj = new D2Object();
+        obj.Destroy();
+        return new WeakReference(obj);
+    }
+
+    // D2Object frees its slot in its finalizer, so the slot rule it rests on is checked on the
+    // manager itself.
     [Fact]
     public void HandleManager_ReleasedSlotsOldHandleMissesNewObject()
     {
