@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
+using System.Text;
 using cs;
 using LuaInterface;
 using UnityEngine;
@@ -45,6 +46,36 @@ public class AssetUpdateTests
             catch (SocketException) { System.Threading.Thread.Sleep(50); }
         }
         return server;
+    }
+
+    // Serves version.ab with the given text; for any other file it answers HEAD but fails GET.
+    static TcpListener StartFailingServer(string a_strVersion, out string a_strUrl)
+    {
+        TcpListener listener = new TcpListener(System.Net.IPAddress.Loopback, 0);
+        listener.Start();
+        a_strUrl = "http://127.0.0.1:" + ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+        new System.Threading.Thread(() =>
+        {
+            try
+            {
+                while (true)
+                {
+                    using (TcpClient client = listener.AcceptTcpClient())
+                    {
+                        StreamReader reader = new StreamReader(client.GetStream());
+                        string[] request = reader.ReadLine().Split(' ');
+                        while (reader.ReadLine() != "") { }
+                        bool bVersion = request[1].EndsWith("/version.ab");
+                        string strBody = bVersion ? a_strVersion : "0123456789";
+                        string strStatus = bVersion || request[0] == "HEAD" ? "200 OK" : "500 Error";
+                        client.GetStream().Write(Encoding.UTF8.GetBytes("HTTP/1.1 " + strStatus + "\r\nContent-Length: " + strBody.Length
+                            + "\r\nConnection: close\r\n\r\n" + (request[0] == "HEAD" ? "" : strBody)));
+                    }
+                }
+            }
+            catch (Exception) { }
+        }) { IsBackground = true }.Start();
+        return listener;
     }
 
     static AssetUpdate NewUpdate(TestWorld a_world)
@@ -97,6 +128,42 @@ public class AssetUpdateTests
             Assert.False(File.Exists(Path.Combine(world.dataPath, "media/Main/Old.prefab")));
             Assert.Contains("\"subVersion\": 2", File.ReadAllText(Path.Combine(world.dataPath, "version.ab")));
             Assert.False(Directory.Exists(Path.Combine(world.dataPath, "download")));
+
+            // the cached version is read, though the shipped version bundle has its name
+            AssetUpdate again = NewUpdate(world);
+            again.Initialize(1, 2, strUrl);
+            Assert.Equal(2, again.currSubVersion);
+            Assert.Equal(EAssetUpdateState.Finished, again.state);
+            // the server is gone: the next sub-version can't be asked for
+            again.Initialize(1, 3, strUrl);
+            Assert.Equal(EAssetUpdateState.Error, again.state);
+            Assert.Equal(6, again.errorCode);
+        }
+    }
+
+    [Fact]
+    public void Update_BadVersionFileOrFailedDownload_EndsInError()
+    {
+        using (TestWorld world = new TestWorld())
+        {
+            string strVersionFile = Path.Combine(world.dataPath, "served.ab");
+            WriteVersion(strVersionFile, 1, 1, ("media/Main/Audio/Bgm.prefab", 1));
+            foreach (var (strVersion, nCode) in new[] { ("not a bundle", 5), (File.ReadAllText(strVersionFile), 6) })
+            {
+                TcpListener server = StartFailingServer(strVersion, out string strUrl);
+                try
+                {
+                    AssetUpdate update = NewUpdate(world);
+                    update.Initialize(1, 1, strUrl);
+                    Assert.Equal(EAssetUpdateState.Error, update.state);
+                    Assert.Equal(nCode, update.errorCode);
+                }
+                finally
+                {
+                    server.Stop();
+                }
+            }
+            Assert.False(File.Exists(Path.Combine(world.dataPath, "media/Main/Audio/Bgm.prefab")));
         }
     }
 

@@ -26,7 +26,8 @@ namespace cs
     /// <summary>
     /// Loads the asset file media/&lt;path&gt; from the persistent data path when an update put it
     /// there, else from the streaming assets. A GameObject asset comes as a new instance each time.
-    /// Files opened with a_bCache stay open until ReInit, which makes updated files read next.
+    /// Files opened with a_bCache stay open until ReInit, which makes updated files read next; the
+    /// others are closed once their asset is loaded.
     /// Loading is synchronous, so a_bAsync changes nothing.
     /// </summary>
     public class AssetManager : Singleton<AssetManager>
@@ -48,6 +49,8 @@ namespace cs
             }
             if (bundle != null)
                 assetObj.Obj = bundle.LoadAsset(a_strPath, a_type);
+            if (bundle != null && !a_bCache && !m_dictBundles.ContainsKey(a_strPath))
+                bundle.Unload(false);
             if (assetObj.Obj != null)
                 assetObj.LoadState = EAssetLoadState.Done;
             else

@@ -209,6 +209,9 @@ namespace cs
                 writer = null;
             }
 
+            // Unloaded before the cached bundle of the same name loads; false keeps streamVersionInfo.
+            versionBundle.Unload(false);
+
             AssetBundle currVersionBundle = null;
             string strBundlePath = _GetCachePath(AssetVersionInfo.bundlePath);
             currVersionBundle = AssetBundle.LoadFromFile(strBundlePath);
@@ -219,9 +222,6 @@ namespace cs
                 m_nLastestMainVersion = a_nMainVersion;
                 m_nLastestSubVersion = a_nSubVersion;
                 m_strBaseUpdateURL = a_strBaseURL;
-
-                versionBundle.Unload(true);
-
             }
             else
             {
@@ -294,6 +294,10 @@ namespace cs
                 }
 
                 yield return _DownLoadAssets(versionBundleDownloadURL, versionBundleDownloadPath);
+                if (state == EAssetUpdateState.Error)
+                {
+                    yield break;
+                }
                 AssetVersionInfo versionInfo = null;
                 AssetBundle updateInfoBundle = AssetBundle.LoadFromFile(versionBundleDownloadPath);
                 if (updateInfoBundle != null)
@@ -302,7 +306,13 @@ namespace cs
                 }
                 if (versionInfo == null)
                 {
+                    if (updateInfoBundle != null)
+                    {
+                        updateInfoBundle.Unload(true);
+                    }
                     Logger.Error("资源更新失败，版本信息文件错误 （v{0}.{1}）", m_nCurrentMainVersion, nextSubVersion);
+                    errorCode = 5;
+                    state = EAssetUpdateState.Error;
                     yield break;
                 }
 
@@ -336,6 +346,11 @@ namespace cs
                                 downloadURL = _GetDownloadURL(data.name, m_nCurrentMainVersion, nextSubVersion);
                                 downloadPath = _GetDownloadPath(data.name);
                                 yield return _DownLoadAssets(downloadURL, downloadPath);
+                                if (state == EAssetUpdateState.Error)
+                                {
+                                    updateInfoBundle.Unload(true);
+                                    yield break;
+                                }
                                 strCachePath = _GetCachePath(data.name);
                                 if (File.Exists(strCachePath))
                                 {
@@ -397,7 +412,17 @@ namespace cs
         {
             UnityWebRequest headRequest = UnityWebRequest.Head(a_strURL);
             yield return headRequest.SendWebRequest();
-            long totalLength = long.Parse(headRequest.GetResponseHeader("Content-Length"));
+            string strLength = headRequest.GetResponseHeader("Content-Length");
+            bool bHeadFailed = headRequest.isNetworkError || headRequest.isHttpError || string.IsNullOrEmpty(strLength);
+            headRequest.Dispose();
+            if (bHeadFailed)
+            {
+                Logger.Error("获取文件{0}大小错误！URL：{1}", a_strFilePath, a_strURL);
+                errorCode = 6;
+                state = EAssetUpdateState.Error;
+                yield break;
+            }
+            long totalLength = long.Parse(strLength);
             
             string dirPath = Path.GetDirectoryName(a_strFilePath);
             if(!Directory.Exists(dirPath))
@@ -425,6 +450,8 @@ namespace cs
                         if (request.isNetworkError || request.isHttpError)
                         {
                             Logger.Error("下载文件{0}错误！URL：{1}", a_strFilePath, a_strURL);
+                            errorCode = 6;
+                            state = EAssetUpdateState.Error;
                             break;
                         }
 
@@ -458,6 +485,7 @@ namespace cs
                         yield return null;
 
                     }
+                    request.Dispose();
                 }
                 else
                 {

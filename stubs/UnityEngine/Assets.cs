@@ -9,6 +9,9 @@
 //   Loading makes a new GameObject named after the asset's file name without extension, adds each
 //   component type (found by full name in the loaded assemblies) and sets its members as above.
 //   A "UnityEngine.Transform" entry sets members of the object's own transform (position, localScale).
+// As in the engine, a bundle can't be loaded while another of the same name is loaded (LoadFromFile
+// gives null) until that one is unloaded. Its name is its path below the streaming assets or the
+// persistent data folder, so an updated copy has the name of the shipped file.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,6 +24,7 @@ namespace UnityEngine
     {
         static readonly JsonSerializerOptions ms_options = new JsonSerializerOptions { IncludeFields = true };
         static readonly Dictionary<string, Type> ms_dictTypes = new Dictionary<string, Type>();
+        static readonly HashSet<string> ms_setLoaded = new HashSet<string>();
         Dictionary<string, JsonElement> m_dictAssets;
 
         // Null when the file is missing or not a JSON object.
@@ -30,10 +34,21 @@ namespace UnityEngine
             {
                 return null;
             }
+            string strBundleName = _BundleName(a_strPath);
+            if (ms_setLoaded.Contains(strBundleName))
+            {
+                Debug.LogError("AssetBundle: " + a_strPath + " can't be loaded, another bundle named " + strBundleName + " is loaded");
+                return null;
+            }
             try
             {
                 var dictAssets = JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(a_strPath));
-                return dictAssets == null ? null : new AssetBundle { m_dictAssets = dictAssets, name = Path.GetFileName(a_strPath) };
+                if (dictAssets == null)
+                {
+                    return null;
+                }
+                ms_setLoaded.Add(strBundleName);
+                return new AssetBundle { m_dictAssets = dictAssets, name = strBundleName };
             }
             catch (JsonException)
             {
@@ -66,7 +81,25 @@ namespace UnityEngine
 
         public void Unload(bool a_bUnloadAllLoadedObjects)
         {
+            if (m_dictAssets != null)
+            {
+                ms_setLoaded.Remove(name);
+            }
             m_dictAssets = null;
+        }
+
+        static string _BundleName(string a_strPath)
+        {
+            string strFull = Path.GetFullPath(a_strPath);
+            foreach (string strRoot in new[] { Application.streamingAssetsPath, Application.persistentDataPath })
+            {
+                string strRelative = Path.GetRelativePath(Path.GetFullPath(strRoot), strFull);
+                if (!strRelative.StartsWith("..") && !Path.IsPathRooted(strRelative))
+                {
+                    return strRelative;
+                }
+            }
+            return strFull;
         }
 
         static GameObject _Instantiate(string a_strName, JsonElement a_components)

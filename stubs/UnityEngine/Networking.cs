@@ -24,7 +24,7 @@ namespace UnityEngine.Networking
         public override bool isDone => m_request.isDone;
     }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         static readonly HttpClient ms_client = new HttpClient();
         string m_strUrl;
@@ -53,6 +53,9 @@ namespace UnityEngine.Networking
 
         // Null when the response had no such header.
         public string GetResponseHeader(string a_strName) => m_dictResponseHeaders.TryGetValue(a_strName, out string strValue) ? strValue : null;
+
+        // Nothing is held open: the response was read whole by SendWebRequest.
+        public void Dispose() { }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
