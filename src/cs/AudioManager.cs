@@ -61,7 +61,7 @@ namespace cs
 
             if(m_currBGM != null)
             {
-                if(m_currBGM.asset.path == a_strPath)
+                if(m_currBGM.asset.path == a_strPath && (m_currBGM.state == EAudioState.FadeIn || m_currBGM.state == EAudioState.Playing))
                 {
                     return;
                 }

@@ -136,8 +136,8 @@ namespace cs
                     m_client.OnClose -= _OnClose;
                     m_client.OnError -= _OnError;
 
-                    // m_client is nulled after Close, so Send called afterwards dereferences null
-                    // until Connect or Reconnect runs again.
+                    // m_client is nulled after Close, so Send fails until Connect or Reconnect runs
+                    // again.
                     m_client.Close();
                     m_client = null;
                 }
@@ -156,8 +156,8 @@ namespace cs
         public void Send<T>(T msg)
         {
 
-            // Sending needs Connect or Reconnect to have run first, because m_client starts null.
-            if (m_client.IsConnected)
+            // Before Connect or after Close m_client is null, and the send fails as when disconnected.
+            if (m_client != null && m_client.IsConnected)
             {
                 byte[] bytes = CSPacket.Serialize(msg);
                 string str64 = System.Convert.ToBase64String(bytes);
@@ -179,7 +179,7 @@ namespace cs
         public void Send(object msg)
         {
 
-            if (m_client.IsConnected)
+            if (m_client != null && m_client.IsConnected)
             {
                 byte[] bytes = CSPacket.Serialize(msg);
                 string str64 = System.Convert.ToBase64String(bytes);
@@ -195,7 +195,7 @@ namespace cs
         public void SendLuaMessage()
         {
 
-            if (m_client.IsConnected)
+            if (m_client != null && m_client.IsConnected)
             {
                 // Sends whatever CSNetData.data holds at call time, so script code fills it before
                 // calling.

@@ -83,8 +83,8 @@ namespace cs {
 		}
 		
 		/// <summary>
-		/// After 300 seconds of Tick time with no data the array is dropped, and the timer
-		/// restarts.
+		/// After 300 seconds of Tick time in a row with no data the array is dropped, and the timer
+		/// restarts. Any Tick with data restarts it too.
 		/// </summary>
 		public void Tick( float a_fElapsed ) {
 			if (m_nDataCount <= 0) {
@@ -93,6 +93,8 @@ namespace cs {
 					m_cacheBytes = null;
 					m_fTimeToRelease = m_fTimeIdleToRelease;
 				}
+			} else {
+				m_fTimeToRelease = m_fTimeIdleToRelease;
 			}
 		}
 		
