@@ -554,9 +554,6 @@ namespace cs
                     m_socket.SetSocketOption(System.Net.Sockets.SocketOptionLevel.Socket, System.Net.Sockets.SocketOptionName.Broadcast, true);
                     IPEndPoint endPoint = new IPEndPoint(realAddress, a_port);
 
-                    m_sendSAEA = new SocketAsyncEventArgs();
-                    m_sendSAEA.Completed += new EventHandler<SocketAsyncEventArgs>(_OnSendComplete);
-
                     // The 1 KB receive buffer is only a read chunk. Larger messages are assembled
                     // through m_cacheBytes over several reads.
                     byte[] receiveBuffer = new byte[1024];//客户端接收数据缓冲区1kb
