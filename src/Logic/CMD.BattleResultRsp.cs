@@ -26,23 +26,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__Code = this.__pbn__Code;
-				if (_pbn__Code == null)
-				{
-					return 0;
-				}
-				return _pbn__Code.GetValueOrDefault();
+				return this.__pbn__Code ?? default(int);
 			}
 			set
 			{
-				this.__pbn__Code = new int?(value);
+				this.__pbn__Code = value;
 			}
 		}
 
 		public bool ShouldSerializeCode()
 		{
-			int? _pbn__Code = this.__pbn__Code;
-			return _pbn__Code != null;
+			return this.__pbn__Code != null;
 		}
 
 		public void ResetCode()
@@ -59,23 +53,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__Exp = this.__pbn__Exp;
-				if (_pbn__Exp == null)
-				{
-					return 0;
-				}
-				return _pbn__Exp.GetValueOrDefault();
+				return this.__pbn__Exp ?? default(int);
 			}
 			set
 			{
-				this.__pbn__Exp = new int?(value);
+				this.__pbn__Exp = value;
 			}
 		}
 
 		public bool ShouldSerializeExp()
 		{
-			int? _pbn__Exp = this.__pbn__Exp;
-			return _pbn__Exp != null;
+			return this.__pbn__Exp != null;
 		}
 
 		public void ResetExp()
@@ -88,23 +76,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__Gold = this.__pbn__Gold;
-				if (_pbn__Gold == null)
-				{
-					return 0;
-				}
-				return _pbn__Gold.GetValueOrDefault();
+				return this.__pbn__Gold ?? default(int);
 			}
 			set
 			{
-				this.__pbn__Gold = new int?(value);
+				this.__pbn__Gold = value;
 			}
 		}
 
 		public bool ShouldSerializeGold()
 		{
-			int? _pbn__Gold = this.__pbn__Gold;
-			return _pbn__Gold != null;
+			return this.__pbn__Gold != null;
 		}
 
 		public void ResetGold()
@@ -117,23 +99,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__Diamond = this.__pbn__Diamond;
-				if (_pbn__Diamond == null)
-				{
-					return 0;
-				}
-				return _pbn__Diamond.GetValueOrDefault();
+				return this.__pbn__Diamond ?? default(int);
 			}
 			set
 			{
-				this.__pbn__Diamond = new int?(value);
+				this.__pbn__Diamond = value;
 			}
 		}
 
 		public bool ShouldSerializeDiamond()
 		{
-			int? _pbn__Diamond = this.__pbn__Diamond;
-			return _pbn__Diamond != null;
+			return this.__pbn__Diamond != null;
 		}
 
 		public void ResetDiamond()
@@ -146,23 +122,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__Chapter = this.__pbn__Chapter;
-				if (_pbn__Chapter == null)
-				{
-					return 0;
-				}
-				return _pbn__Chapter.GetValueOrDefault();
+				return this.__pbn__Chapter ?? default(int);
 			}
 			set
 			{
-				this.__pbn__Chapter = new int?(value);
+				this.__pbn__Chapter = value;
 			}
 		}
 
 		public bool ShouldSerializeChapter()
 		{
-			int? _pbn__Chapter = this.__pbn__Chapter;
-			return _pbn__Chapter != null;
+			return this.__pbn__Chapter != null;
 		}
 
 		public void ResetChapter()
@@ -178,23 +148,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__getType = this.__pbn__getType;
-				if (_pbn__getType == null)
-				{
-					return 0;
-				}
-				return _pbn__getType.GetValueOrDefault();
+				return this.__pbn__getType ?? default(int);
 			}
 			set
 			{
-				this.__pbn__getType = new int?(value);
+				this.__pbn__getType = value;
 			}
 		}
 
 		public bool ShouldSerializegetType()
 		{
-			int? _pbn__getType = this.__pbn__getType;
-			return _pbn__getType != null;
+			return this.__pbn__getType != null;
 		}
 
 		public void ResetgetType()
@@ -207,23 +171,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__lastSection = this.__pbn__lastSection;
-				if (_pbn__lastSection == null)
-				{
-					return 0;
-				}
-				return _pbn__lastSection.GetValueOrDefault();
+				return this.__pbn__lastSection ?? default(int);
 			}
 			set
 			{
-				this.__pbn__lastSection = new int?(value);
+				this.__pbn__lastSection = value;
 			}
 		}
 
 		public bool ShouldSerializelastSection()
 		{
-			int? _pbn__lastSection = this.__pbn__lastSection;
-			return _pbn__lastSection != null;
+			return this.__pbn__lastSection != null;
 		}
 
 		public void ResetlastSection()
@@ -243,23 +201,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__selectSection = this.__pbn__selectSection;
-				if (_pbn__selectSection == null)
-				{
-					return 0;
-				}
-				return _pbn__selectSection.GetValueOrDefault();
+				return this.__pbn__selectSection ?? default(int);
 			}
 			set
 			{
-				this.__pbn__selectSection = new int?(value);
+				this.__pbn__selectSection = value;
 			}
 		}
 
 		public bool ShouldSerializeselectSection()
 		{
-			int? _pbn__selectSection = this.__pbn__selectSection;
-			return _pbn__selectSection != null;
+			return this.__pbn__selectSection != null;
 		}
 
 		public void ResetselectSection()
@@ -292,19 +244,17 @@ namespace Logic
 		{
 			get
 			{
-				bool? _pbn__Winner = this.__pbn__Winner;
-				return _pbn__Winner != null && _pbn__Winner.GetValueOrDefault();
+				return this.__pbn__Winner ?? default(bool);
 			}
 			set
 			{
-				this.__pbn__Winner = new bool?(value);
+				this.__pbn__Winner = value;
 			}
 		}
 
 		public bool ShouldSerializeWinner()
 		{
-			bool? _pbn__Winner = this.__pbn__Winner;
-			return _pbn__Winner != null;
+			return this.__pbn__Winner != null;
 		}
 
 		public void ResetWinner()

@@ -19,23 +19,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__Cmd = this.__pbn__Cmd;
-				if (_pbn__Cmd == null)
-				{
-					return 0;
-				}
-				return _pbn__Cmd.GetValueOrDefault();
+				return this.__pbn__Cmd ?? default(int);
 			}
 			set
 			{
-				this.__pbn__Cmd = new int?(value);
+				this.__pbn__Cmd = value;
 			}
 		}
 
 		public bool ShouldSerializeCmd()
 		{
-			int? _pbn__Cmd = this.__pbn__Cmd;
-			return _pbn__Cmd != null;
+			return this.__pbn__Cmd != null;
 		}
 
 		public void ResetCmd()
@@ -76,23 +70,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__slotId = this.__pbn__slotId;
-				if (_pbn__slotId == null)
-				{
-					return 0;
-				}
-				return _pbn__slotId.GetValueOrDefault();
+				return this.__pbn__slotId ?? default(int);
 			}
 			set
 			{
-				this.__pbn__slotId = new int?(value);
+				this.__pbn__slotId = value;
 			}
 		}
 
 		public bool ShouldSerializeslotId()
 		{
-			int? _pbn__slotId = this.__pbn__slotId;
-			return _pbn__slotId != null;
+			return this.__pbn__slotId != null;
 		}
 
 		/// <summary>

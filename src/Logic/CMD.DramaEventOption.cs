@@ -23,18 +23,13 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__Code = this.__pbn__Code;
-				if (_pbn__Code == null)
-				{
-					return 0;
-				}
-				return _pbn__Code.GetValueOrDefault();
+				return this.__pbn__Code ?? default(int);
 			}
 			set
 			{
 				// Any assignment, even 0, marks the field as present, so it is written to the
 				// wire.
-				this.__pbn__Code = new int?(value);
+				this.__pbn__Code = value;
 			}
 		}
 
@@ -44,8 +39,7 @@ namespace Logic
 		/// </summary>
 		public bool ShouldSerializeCode()
 		{
-			int? _pbn__Code = this.__pbn__Code;
-			return _pbn__Code != null;
+			return this.__pbn__Code != null;
 		}
 
 		public void ResetCode()
@@ -65,23 +59,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__slotStatus = this.__pbn__slotStatus;
-				if (_pbn__slotStatus == null)
-				{
-					return 0;
-				}
-				return _pbn__slotStatus.GetValueOrDefault();
+				return this.__pbn__slotStatus ?? default(int);
 			}
 			set
 			{
-				this.__pbn__slotStatus = new int?(value);
+				this.__pbn__slotStatus = value;
 			}
 		}
 
 		public bool ShouldSerializeslotStatus()
 		{
-			int? _pbn__slotStatus = this.__pbn__slotStatus;
-			return _pbn__slotStatus != null;
+			return this.__pbn__slotStatus != null;
 		}
 
 		public void ResetslotStatus()

@@ -23,23 +23,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__Cmd = this.__pbn__Cmd;
-				if (_pbn__Cmd == null)
-				{
-					return 0;
-				}
-				return _pbn__Cmd.GetValueOrDefault();
+				return this.__pbn__Cmd ?? default(int);
 			}
 			set
 			{
-				this.__pbn__Cmd = new int?(value);
+				this.__pbn__Cmd = value;
 			}
 		}
 
 		public bool ShouldSerializeCmd()
 		{
-			int? _pbn__Cmd = this.__pbn__Cmd;
-			return _pbn__Cmd != null;
+			return this.__pbn__Cmd != null;
 		}
 
 		public void ResetCmd()
@@ -80,19 +74,17 @@ namespace Logic
 		{
 			get
 			{
-				bool? _pbn__Winner = this.__pbn__Winner;
-				return _pbn__Winner != null && _pbn__Winner.GetValueOrDefault();
+				return this.__pbn__Winner ?? default(bool);
 			}
 			set
 			{
-				this.__pbn__Winner = new bool?(value);
+				this.__pbn__Winner = value;
 			}
 		}
 
 		public bool ShouldSerializeWinner()
 		{
-			bool? _pbn__Winner = this.__pbn__Winner;
-			return _pbn__Winner != null;
+			return this.__pbn__Winner != null;
 		}
 
 		public void ResetWinner()
@@ -109,23 +101,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__slotId = this.__pbn__slotId;
-				if (_pbn__slotId == null)
-				{
-					return 0;
-				}
-				return _pbn__slotId.GetValueOrDefault();
+				return this.__pbn__slotId ?? default(int);
 			}
 			set
 			{
-				this.__pbn__slotId = new int?(value);
+				this.__pbn__slotId = value;
 			}
 		}
 
 		public bool ShouldSerializeslotId()
 		{
-			int? _pbn__slotId = this.__pbn__slotId;
-			return _pbn__slotId != null;
+			return this.__pbn__slotId != null;
 		}
 
 		public void ResetslotId()
@@ -150,23 +136,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__totalStep = this.__pbn__totalStep;
-				if (_pbn__totalStep == null)
-				{
-					return 0;
-				}
-				return _pbn__totalStep.GetValueOrDefault();
+				return this.__pbn__totalStep ?? default(int);
 			}
 			set
 			{
-				this.__pbn__totalStep = new int?(value);
+				this.__pbn__totalStep = value;
 			}
 		}
 
 		public bool ShouldSerializetotalStep()
 		{
-			int? _pbn__totalStep = this.__pbn__totalStep;
-			return _pbn__totalStep != null;
+			return this.__pbn__totalStep != null;
 		}
 
 		public void ResettotalStep()

@@ -26,23 +26,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__Code = this.__pbn__Code;
-				if (_pbn__Code == null)
-				{
-					return 0;
-				}
-				return _pbn__Code.GetValueOrDefault();
+				return this.__pbn__Code ?? default(int);
 			}
 			set
 			{
-				this.__pbn__Code = new int?(value);
+				this.__pbn__Code = value;
 			}
 		}
 
 		public bool ShouldSerializeCode()
 		{
-			int? _pbn__Code = this.__pbn__Code;
-			return _pbn__Code != null;
+			return this.__pbn__Code != null;
 		}
 
 		public void ResetCode()
@@ -55,23 +49,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__getType = this.__pbn__getType;
-				if (_pbn__getType == null)
-				{
-					return 0;
-				}
-				return _pbn__getType.GetValueOrDefault();
+				return this.__pbn__getType ?? default(int);
 			}
 			set
 			{
-				this.__pbn__getType = new int?(value);
+				this.__pbn__getType = value;
 			}
 		}
 
 		public bool ShouldSerializegetType()
 		{
-			int? _pbn__getType = this.__pbn__getType;
-			return _pbn__getType != null;
+			return this.__pbn__getType != null;
 		}
 
 		public void ResetgetType()
@@ -88,23 +76,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__stratumIndex = this.__pbn__stratumIndex;
-				if (_pbn__stratumIndex == null)
-				{
-					return 0;
-				}
-				return _pbn__stratumIndex.GetValueOrDefault();
+				return this.__pbn__stratumIndex ?? default(int);
 			}
 			set
 			{
-				this.__pbn__stratumIndex = new int?(value);
+				this.__pbn__stratumIndex = value;
 			}
 		}
 
 		public bool ShouldSerializestratumIndex()
 		{
-			int? _pbn__stratumIndex = this.__pbn__stratumIndex;
-			return _pbn__stratumIndex != null;
+			return this.__pbn__stratumIndex != null;
 		}
 
 		public void ResetstratumIndex()
@@ -117,23 +99,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__selectSection = this.__pbn__selectSection;
-				if (_pbn__selectSection == null)
-				{
-					return 0;
-				}
-				return _pbn__selectSection.GetValueOrDefault();
+				return this.__pbn__selectSection ?? default(int);
 			}
 			set
 			{
-				this.__pbn__selectSection = new int?(value);
+				this.__pbn__selectSection = value;
 			}
 		}
 
 		public bool ShouldSerializeselectSection()
 		{
-			int? _pbn__selectSection = this.__pbn__selectSection;
-			return _pbn__selectSection != null;
+			return this.__pbn__selectSection != null;
 		}
 
 		public void ResetselectSection()
@@ -155,19 +131,17 @@ namespace Logic
 		{
 			get
 			{
-				bool? _pbn__Winner = this.__pbn__Winner;
-				return _pbn__Winner != null && _pbn__Winner.GetValueOrDefault();
+				return this.__pbn__Winner ?? default(bool);
 			}
 			set
 			{
-				this.__pbn__Winner = new bool?(value);
+				this.__pbn__Winner = value;
 			}
 		}
 
 		public bool ShouldSerializeWinner()
 		{
-			bool? _pbn__Winner = this.__pbn__Winner;
-			return _pbn__Winner != null;
+			return this.__pbn__Winner != null;
 		}
 
 		public void ResetWinner()

@@ -20,23 +20,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__Cmd = this.__pbn__Cmd;
-				if (_pbn__Cmd == null)
-				{
-					return 0;
-				}
-				return _pbn__Cmd.GetValueOrDefault();
+				return this.__pbn__Cmd ?? default(int);
 			}
 			set
 			{
-				this.__pbn__Cmd = new int?(value);
+				this.__pbn__Cmd = value;
 			}
 		}
 
 		public bool ShouldSerializeCmd()
 		{
-			int? _pbn__Cmd = this.__pbn__Cmd;
-			return _pbn__Cmd != null;
+			return this.__pbn__Cmd != null;
 		}
 
 		public void ResetCmd()

@@ -13,23 +13,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__Code = this.__pbn__Code;
-				if (_pbn__Code == null)
-				{
-					return 0;
-				}
-				return _pbn__Code.GetValueOrDefault();
+				return this.__pbn__Code ?? default(int);
 			}
 			set
 			{
-				this.__pbn__Code = new int?(value);
+				this.__pbn__Code = value;
 			}
 		}
 
 		public bool ShouldSerializeCode()
 		{
-			int? _pbn__Code = this.__pbn__Code;
-			return _pbn__Code != null;
+			return this.__pbn__Code != null;
 		}
 
 		public void ResetCode()

@@ -21,23 +21,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__Cmd = this.__pbn__Cmd;
-				if (_pbn__Cmd == null)
-				{
-					return 0;
-				}
-				return _pbn__Cmd.GetValueOrDefault();
+				return this.__pbn__Cmd ?? default(int);
 			}
 			set
 			{
-				this.__pbn__Cmd = new int?(value);
+				this.__pbn__Cmd = value;
 			}
 		}
 
 		public bool ShouldSerializeCmd()
 		{
-			int? _pbn__Cmd = this.__pbn__Cmd;
-			return _pbn__Cmd != null;
+			return this.__pbn__Cmd != null;
 		}
 
 		public void ResetCmd()
@@ -78,23 +72,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__Section = this.__pbn__Section;
-				if (_pbn__Section == null)
-				{
-					return 0;
-				}
-				return _pbn__Section.GetValueOrDefault();
+				return this.__pbn__Section ?? default(int);
 			}
 			set
 			{
-				this.__pbn__Section = new int?(value);
+				this.__pbn__Section = value;
 			}
 		}
 
 		public bool ShouldSerializeSection()
 		{
-			int? _pbn__Section = this.__pbn__Section;
-			return _pbn__Section != null;
+			return this.__pbn__Section != null;
 		}
 
 		public void ResetSection()
@@ -107,23 +95,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__Chapter = this.__pbn__Chapter;
-				if (_pbn__Chapter == null)
-				{
-					return 0;
-				}
-				return _pbn__Chapter.GetValueOrDefault();
+				return this.__pbn__Chapter ?? default(int);
 			}
 			set
 			{
-				this.__pbn__Chapter = new int?(value);
+				this.__pbn__Chapter = value;
 			}
 		}
 
 		public bool ShouldSerializeChapter()
 		{
-			int? _pbn__Chapter = this.__pbn__Chapter;
-			return _pbn__Chapter != null;
+			return this.__pbn__Chapter != null;
 		}
 
 		public void ResetChapter()
@@ -152,23 +134,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__sectionType = this.__pbn__sectionType;
-				if (_pbn__sectionType == null)
-				{
-					return 0;
-				}
-				return _pbn__sectionType.GetValueOrDefault();
+				return this.__pbn__sectionType ?? default(int);
 			}
 			set
 			{
-				this.__pbn__sectionType = new int?(value);
+				this.__pbn__sectionType = value;
 			}
 		}
 
 		public bool ShouldSerializesectionType()
 		{
-			int? _pbn__sectionType = this.__pbn__sectionType;
-			return _pbn__sectionType != null;
+			return this.__pbn__sectionType != null;
 		}
 
 		public void ResetsectionType()

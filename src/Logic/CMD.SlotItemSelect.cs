@@ -19,23 +19,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__Cmd = this.__pbn__Cmd;
-				if (_pbn__Cmd == null)
-				{
-					return 0;
-				}
-				return _pbn__Cmd.GetValueOrDefault();
+				return this.__pbn__Cmd ?? default(int);
 			}
 			set
 			{
-				this.__pbn__Cmd = new int?(value);
+				this.__pbn__Cmd = value;
 			}
 		}
 
 		public bool ShouldSerializeCmd()
 		{
-			int? _pbn__Cmd = this.__pbn__Cmd;
-			return _pbn__Cmd != null;
+			return this.__pbn__Cmd != null;
 		}
 
 		public void ResetCmd()
@@ -75,16 +69,11 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__primaryId = this.__pbn__primaryId;
-				if (_pbn__primaryId == null)
-				{
-					return 0;
-				}
-				return _pbn__primaryId.GetValueOrDefault();
+				return this.__pbn__primaryId ?? default(int);
 			}
 			set
 			{
-				this.__pbn__primaryId = new int?(value);
+				this.__pbn__primaryId = value;
 			}
 		}
 
@@ -94,8 +83,7 @@ namespace Logic
 		/// </summary>
 		public bool ShouldSerializeprimaryId()
 		{
-			int? _pbn__primaryId = this.__pbn__primaryId;
-			return _pbn__primaryId != null;
+			return this.__pbn__primaryId != null;
 		}
 
 		public void ResetprimaryId()
@@ -112,23 +100,17 @@ namespace Logic
 		{
 			get
 			{
-				int? _pbn__slotType = this.__pbn__slotType;
-				if (_pbn__slotType == null)
-				{
-					return 0;
-				}
-				return _pbn__slotType.GetValueOrDefault();
+				return this.__pbn__slotType ?? default(int);
 			}
 			set
 			{
-				this.__pbn__slotType = new int?(value);
+				this.__pbn__slotType = value;
 			}
 		}
 
 		public bool ShouldSerializeslotType()
 		{
-			int? _pbn__slotType = this.__pbn__slotType;
-			return _pbn__slotType != null;
+			return this.__pbn__slotType != null;
 		}
 
 		public void ResetslotType()
