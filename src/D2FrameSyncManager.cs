@@ -88,14 +88,14 @@ public class D2FrameSyncManager : cs.FrameSyncManager
         if (m_state == EState.Reconnect || m_state == EState.ReenterBattle)
         {
             FrameSynchronizationDataRsp rsp = CSPacket.Deserialize<FrameSynchronizationDataRsp>(a_data, 0, a_nLength);
-            _PhraseServerFramesData(rsp.frameDatas, m_cacheFrameList);
+            _ParseServerFramesData(rsp.frameDatas, m_cacheFrameList);
         }
         else
         {
             List<cs.Frame> frames = cs.ListPool<cs.Frame>.Get();
 
             FrameSynchronizationDataRsp rsp = CSPacket.Deserialize<FrameSynchronizationDataRsp>(a_data, 0, a_nLength);
-            _PhraseServerFramesData(rsp.frameDatas, frames);
+            _ParseServerFramesData(rsp.frameDatas, frames);
 
             _ReceiveFrames(frames);
             // The list returns to the pool after _ReceiveFrames, so nothing downstream may keep a
@@ -129,7 +129,7 @@ public class D2FrameSyncManager : cs.FrameSyncManager
     /// 解析服务器发送的帧数据包
     /// </summary>
     /// <param name="a_serverFrames"></param>
-    private void _PhraseServerFramesData(List<FrameData> a_serverFrames, List<cs.Frame> a_resultFrames)
+    private void _ParseServerFramesData(List<FrameData> a_serverFrames, List<cs.Frame> a_resultFrames)
     {
         for (int i = 0; i < a_serverFrames.Count; ++i)
         {
@@ -166,7 +166,7 @@ public class D2FrameSyncManager : cs.FrameSyncManager
         }
     }
 
-    private int _CalculateFrameProdress(List<cs.Frame> a_frames)
+    private int _CalculateFrameProgress(List<cs.Frame> a_frames)
     {
         // An empty list returns -1, which never exceeds the stored progress, so an empty packet
         // leaves the progress unchanged.
@@ -216,8 +216,8 @@ public class D2FrameSyncManager : cs.FrameSyncManager
         cs.Singleton<cs.SocketManager>.Get().SendMsg(battleServerType, nCmdId, req);
         cs.Logger.LogEx("common", "发送请求丢失帧数据消息");
 
-        int nReqCmdID = cs.JsonBase.Load().GetCmdID("SendLostFrameDataToClientRsp");
-        cs.Singleton<cs.SocketManager>.Get().WaitMsg(nReqCmdID, _OnLostFramesReceived);
+        int nRspCmdID = cs.JsonBase.Load().GetCmdID("SendLostFrameDataToClientRsp");
+        cs.Singleton<cs.SocketManager>.Get().WaitMsg(nRspCmdID, _OnLostFramesReceived);
 
     }
 
@@ -231,7 +231,7 @@ public class D2FrameSyncManager : cs.FrameSyncManager
             return;
         }
         List<cs.Frame> lostFrames = cs.ListPool<cs.Frame>.Get();
-        _PhraseServerFramesData(rsp.frameDatas, lostFrames);
+        _ParseServerFramesData(rsp.frameDatas, lostFrames);
         for (int i = 0; i < lostFrames.Count; ++i)
         {
             Logger.LogEx("battleCheck", "丢失帧数据：{0} 进度：{1}", lostFrames[i].frameIdx, lostFrames[i].frameProgress);
@@ -273,7 +273,7 @@ public class D2FrameSyncManager : cs.FrameSyncManager
     {
         // Progress is raised before the base call and is never lowered. For example, a stored 40
         // and a packet spanning 38..45 gives 45.
-        int nProgress = _CalculateFrameProdress(a_frames);
+        int nProgress = _CalculateFrameProgress(a_frames);
         if (nProgress > m_nFrameProgress)
         {
             m_nFrameProgress = nProgress;

@@ -85,15 +85,15 @@ public class D2Scene
 
     public void SetBattleCameraData()
     {
-        int perfabW = 768;
-        int perfabH = 1366;
+        int prefabW = 768;
+        int prefabH = 1366;
         PhoneData data = GuiAdaptData.Get().GetPhoneDataByName(SystemInfo.deviceModel);
         Camera cameraBattle = m_assetCamera.gameObject.GetComponent<Camera>();
         if (cameraBattle != null && data != null)
         {
             // Cross-multiplying compares the aspect ratio with the 768x1366 reference without
             // float error.
-            if (data.width * perfabH != data.height * perfabW)
+            if (data.width * prefabH != data.height * prefabW)
             {
                 float proportion = (float)data.height / (float)data.width;
                 // For 1366/768 = 1.7786 this gives size 6.0 and y 0.45, the same as the else

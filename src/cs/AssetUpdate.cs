@@ -17,7 +17,7 @@ namespace cs
         private int m_nCurrentSubVersion;
         private int m_nLastestMainVersion;
         private int m_nLastestSubVersion;
-        private LuaFunction m_onStateChanegd;
+        private LuaFunction m_onStateChanged;
 
         //---------------------------------------------------------------------
         public EAssetUpdateState state
@@ -109,16 +109,16 @@ namespace cs
         {
             get
             {
-                return m_onStateChanegd;
+                return m_onStateChanged;
             }
             set
             {
-                if (m_onStateChanegd != null)
+                if (m_onStateChanged != null)
                 {
-                    m_onStateChanegd.Dispose();
-                    m_onStateChanegd = null;
+                    m_onStateChanged.Dispose();
+                    m_onStateChanged = null;
                 }
-                m_onStateChanegd = value;
+                m_onStateChanged = value;
             }
         }
 
@@ -128,13 +128,13 @@ namespace cs
             int nStreamVersionMain = -1;
             int nStreamVersionSub = -1;
 
-            string strStreamVersionContent = Path.Combine(Application.persistentDataPath, "streamVersion.txt");
-            FileInfo fileInfo = new FileInfo(strStreamVersionContent);
+            string strStreamVersionPath = Path.Combine(Application.persistentDataPath, "streamVersion.txt");
+            FileInfo fileInfo = new FileInfo(strStreamVersionPath);
             if(fileInfo != null)
             {
                 if(fileInfo.Exists)
                 {
-                    StreamReader reader = new StreamReader(strStreamVersionContent, Encoding.UTF8);
+                    StreamReader reader = new StreamReader(strStreamVersionPath, Encoding.UTF8);
                     string strMain = reader.ReadLine();
                     if (!string.IsNullOrEmpty(strMain))
                     {
@@ -201,7 +201,7 @@ namespace cs
                     Directory.Delete(strDownloadFolder, true);
                 }
 
-                StreamWriter writer = new StreamWriter(strStreamVersionContent, false, Encoding.UTF8);
+                StreamWriter writer = new StreamWriter(strStreamVersionPath, false, Encoding.UTF8);
                 writer.WriteLine(streamVersionInfo.mainVersion.ToString());
                 writer.WriteLine(streamVersionInfo.subVersion.ToString());
                 writer.Close();

@@ -33,18 +33,18 @@ namespace cs
         private ObjectPool<AudioObj>        m_objPool = new ObjectPool<AudioObj>(null, null, null);
 
         private float                       m_fVolumeChangeSpeed = 0.25f;
-        private bool                        m_bBMGEnabled = true;
+        private bool                        m_bBGMEnabled = true;
         //---------------------------------------------------------------------
         public bool BGMEnabled
         {
             get
             {
-                return m_bBMGEnabled;
+                return m_bBGMEnabled;
             }
             set
             {
-                m_bBMGEnabled = value;
-                if(!m_bBMGEnabled)
+                m_bBGMEnabled = value;
+                if(!m_bBGMEnabled)
                 {
                     StopBGM();
                 }
@@ -197,7 +197,7 @@ namespace cs
                 }
             }
 
-            List<int> arrPlayingAudios = ListPool<int>.Get();
+            List<int> arrFinishedAudios = ListPool<int>.Get();
 
             Dictionary<int, AudioObj>.Enumerator it = m_dictPlayingAudios.GetEnumerator();
             while(it.MoveNext())
@@ -205,13 +205,13 @@ namespace cs
                 AudioObj audio = it.Current.Value;
                 if(!audio.audio.isPlaying)
                 {
-                    arrPlayingAudios.Add(it.Current.Key);
+                    arrFinishedAudios.Add(it.Current.Key);
                 }
             }
 
-            for(int n = 0;n < arrPlayingAudios.Count;++n)
+            for(int n = 0;n < arrFinishedAudios.Count;++n)
             {
-                int nKey = arrPlayingAudios[n];
+                int nKey = arrFinishedAudios[n];
                 AudioObj removeAudio = m_dictPlayingAudios[nKey];
                 removeAudio.audio.Stop();
                 Singleton<AssetManager>.Get().DestroyObject(removeAudio.asset);
@@ -219,7 +219,7 @@ namespace cs
                 m_objPool.Release(removeAudio);
             }
 
-            ListPool<int>.Release(arrPlayingAudios);
+            ListPool<int>.Release(arrFinishedAudios);
         }
 
         //---------------------------------------------------------------------

@@ -341,7 +341,7 @@ namespace cs
             }
         }
 
-        #region 实现Signleton方法
+        #region 实现Singleton方法
 
         protected override void _Initialize()
         {

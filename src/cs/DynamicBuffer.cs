@@ -98,7 +98,7 @@ namespace cs {
 			}
 		}
 		
-		static List<DynamicBuffer> m_dynamicBuffes = new List<DynamicBuffer>();
+		static List<DynamicBuffer> ms_dynamicBuffers = new List<DynamicBuffer>();
 		
 		const float m_fTimeIdleToRelease = 300f;
 		

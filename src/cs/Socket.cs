@@ -26,8 +26,8 @@ namespace cs
         private byte[] m_headByte = new byte[5];
         private DynamicBuffer m_sendBytes = new DynamicBuffer();
         private byte[] m_receiveCmd = new byte[4];
-        private byte[] m_receiveLenthByte = new byte[4];
-        private static byte[] ms_tmp = new byte[0];
+        private byte[] m_receiveLengthByte = new byte[4];
+        private static byte[] ms_emptyBytes = new byte[0];
 
         private DynamicBuffer m_cacheBytes = new DynamicBuffer();
         private DynamicBuffer m_tempBytes = new DynamicBuffer();
@@ -87,7 +87,7 @@ namespace cs
                 try
                 {
                     m_socket.Blocking = false;
-                    m_socket.Send(ms_tmp);
+                    m_socket.Send(ms_emptyBytes);
                 }
                 catch (ArgumentNullException)
                 {
@@ -455,14 +455,14 @@ namespace cs
                         m_receiveCmd[2] = 0;
                         m_receiveCmd[3] = 0;
 
-                        m_receiveLenthByte[0] = buffer[startIndex + 2];
-                        m_receiveLenthByte[1] = buffer[startIndex + 3];
-                        m_receiveLenthByte[2] = buffer[startIndex + 4];
+                        m_receiveLengthByte[0] = buffer[startIndex + 2];
+                        m_receiveLengthByte[1] = buffer[startIndex + 3];
+                        m_receiveLengthByte[2] = buffer[startIndex + 4];
                         // The length arrives as 3 bytes. The fourth byte is zeroed so ToInt32
                         // reads a value from 0 to 16777215.
-                        m_receiveLenthByte[3] = 0;
+                        m_receiveLengthByte[3] = 0;
 
-                        int nMsgLength = BitConverter.ToInt32(m_receiveLenthByte, 0);
+                        int nMsgLength = BitConverter.ToInt32(m_receiveLengthByte, 0);
                         // The whole message is present when startIndex + 5 + nMsgLength <=
                         // bufferLen, written here as +4 and <. For example, with startIndex 0 and
                         // a length of 10, bufferLen must be at least 15.
