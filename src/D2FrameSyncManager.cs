@@ -144,16 +144,14 @@ public class D2FrameSyncManager : cs.FrameSyncManager
             for (int j = 0; j < serverFrame.frameCmdDatas.Count; ++j)
             {
                 FrameCmdData serverFrameData = serverFrame.frameCmdDatas[j];
-                cs.FrameCommand frameCommand;
-                cs.FrameCommandData cmdData;
-                cmdData = new cs.FrameCommandData();
+                cs.FrameCommandData cmdData = new cs.FrameCommandData();
                 cmdData.seat = serverFrameData.Seat;
                 cmdData.sendTime = serverFrameData.sendTime;
                 cmdData.type = serverFrameData.Type;
                 cmdData.param1 = serverFrameData.Param1;
                 cmdData.param2 = serverFrameData.Param2;
                 cmdData.param3 = serverFrameData.Param3;
-                frameCommand = cs.Singleton<cs.FrameCommandFactory>.Get().Create(cmdData);
+                cs.FrameCommand frameCommand = cs.Singleton<cs.FrameCommandFactory>.Get().Create(cmdData);
                 if (serverFrameData.Type == (int)ED2CommandType.UseActiveSkill)
                 {
                     Logger.LogEx("frameSync", "收到玩家{3}操作帧放技能：{0} {1} 延迟：{2}", cmdData.param1, cmdData.param2, (long)(Time.realtimeSinceStartup * 1000) - cmdData.sendTime, serverFrameData.Seat);

@@ -32,8 +32,7 @@ public class D2Object
 	
 	public static D2Object GetObjectRef(cs.Handle handle)
 	{
-		cs.HandleManager<D2ObjectStub> manager = ms_handleManager;
-		D2ObjectStub stub = manager.GetReference(handle);
+		D2ObjectStub stub = ms_handleManager.GetReference(handle);
 		D2Object obj = stub != null ? stub.obj : null;
 		if(obj != null)
 		{

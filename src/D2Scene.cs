@@ -95,7 +95,7 @@ public class D2Scene
             // float error.
             if (data.width * prefabH != data.height * prefabW)
             {
-                float proportion = (float)data.height / (float)data.width;
+                float proportion = (float)data.height / data.width;
                 // For 1366/768 = 1.7786 this gives size 6.0 and y 0.45, the same as the else
                 // branch. For 1080x2340 (2.1667) it gives size 7.00 and y 0.40.
                 cameraBattle.orthographicSize = (float)(2.58605 * proportion + 1.40032);

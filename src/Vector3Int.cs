@@ -104,7 +104,7 @@ public struct Vector3Int
 	public Vector3 ToVector3()
 	{
 		// The float conversion uses floatRate, not intRate.
-		return new Vector3((float)x/(float)cs.Utility.floatRate, (float)y/(float)cs.Utility.floatRate, (float)z/(float)cs.Utility.floatRate);
+		return new Vector3(x/cs.Utility.floatRate, y/cs.Utility.floatRate, z/cs.Utility.floatRate);
 	}
 	
 	public override bool Equals(object obj)
@@ -121,7 +121,7 @@ public struct Vector3Int
 	public static Vector3Int FromVector3(Vector3 a_pos)
 	{
         // The cast truncates toward zero rather than rounding.
-        return new Vector3Int((int)(a_pos.x * (float)cs.Utility.floatRate), (int)(a_pos.y * (float)cs.Utility.floatRate), (int)(a_pos.z * (float)cs.Utility.floatRate));
+        return new Vector3Int((int)(a_pos.x * cs.Utility.floatRate), (int)(a_pos.y * cs.Utility.floatRate), (int)(a_pos.z * cs.Utility.floatRate));
     }
 
     [LuaInterface.NoToLua]

@@ -175,8 +175,7 @@ namespace cs
                 streamVersionInfo.subVersion != nStreamVersionSub)
             {
                 Logger.LogEx("common", "安装的流媒体版本号：{0}.{1}和记录的不一致", streamVersionInfo.mainVersion, streamVersionInfo.subVersion);
-                string strPathBundleVersionInfo = null;
-                strPathBundleVersionInfo = _GetCachePath(AssetVersionInfo.bundlePath);
+                string strPathBundleVersionInfo = _GetCachePath(AssetVersionInfo.bundlePath);
                 if (File.Exists(strPathBundleVersionInfo))
                 {
                     File.Delete(strPathBundleVersionInfo);
@@ -212,9 +211,8 @@ namespace cs
             // Unloaded before the cached bundle of the same name loads; false keeps streamVersionInfo.
             versionBundle.Unload(false);
 
-            AssetBundle currVersionBundle = null;
             string strBundlePath = _GetCachePath(AssetVersionInfo.bundlePath);
-            currVersionBundle = AssetBundle.LoadFromFile(strBundlePath);
+            AssetBundle currVersionBundle = AssetBundle.LoadFromFile(strBundlePath);
             if (currVersionBundle == null)
             {
                 m_nCurrentMainVersion = streamVersionInfo.mainVersion;
@@ -472,7 +470,7 @@ namespace cs
                             }
                             else
                             {
-                                fProgress = (float)fileLength / (float)totalLength;
+                                fProgress = (float)fileLength / totalLength;
                             }
                         }
 
@@ -508,8 +506,7 @@ namespace cs
         //---------------------------------------------------------------------
         string _GetDownloadPath(string a_strAssetName)
         {
-            string strPath = null;
-            strPath = Path.Combine(Application.persistentDataPath, "download");
+            string strPath = Path.Combine(Application.persistentDataPath, "download");
             if(string.IsNullOrEmpty(a_strAssetName))
             {
                 return strPath;
@@ -519,9 +516,7 @@ namespace cs
         //---------------------------------------------------------------------
         string _GetCachePath(string a_strAssetName)
         {
-            string strPath = null;
-            strPath = Application.persistentDataPath;
-            return Path.Combine(strPath, a_strAssetName);
+            return Path.Combine(Application.persistentDataPath, a_strAssetName);
         }
         //---------------------------------------------------------------------
         private bool _IsInsideFolder(string a_strBase, string a_strPath)

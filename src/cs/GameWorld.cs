@@ -83,7 +83,7 @@ namespace cs
         private void _CalculateViewport()
         {
             float fDesignAspect = DESIGN_WIDTH / DESIGN_HEIGHT;
-            float fScreenAspect = (float)Screen.width / (float)Screen.height;
+            float fScreenAspect = (float)Screen.width / Screen.height;
             if (fScreenAspect > fDesignAspect)
             {
                 m_fCameraViewportW = fDesignAspect / fScreenAspect;

@@ -94,7 +94,7 @@ namespace cs{
 			}
 			else
 			{
-				Logger.Error("1socket 发送lua消息{0}失败，服务器类型{1}不存在", (int)a_nCmd, a_serverType);
+				Logger.Error("1socket 发送lua消息{0}失败，服务器类型{1}不存在", a_nCmd, a_serverType);
 			}
 		}
 
@@ -114,7 +114,7 @@ namespace cs{
 			}
 			else
 			{
-				Logger.Error("2socket 发送lua消息{0}失败，服务器类型{1}不存在", (int)a_nCmd, a_serverType);
+				Logger.Error("2socket 发送lua消息{0}失败，服务器类型{1}不存在", a_nCmd, a_serverType);
 			}
 		}
 
@@ -132,7 +132,7 @@ namespace cs{
 			}
 			else
 			{
-				Logger.Error("SendLuaMessagesocket 发送lua消息{0}失败，服务器类型{1}不存在", (int)a_nCmd, a_serverType);
+				Logger.Error("SendLuaMessagesocket 发送lua消息{0}失败，服务器类型{1}不存在", a_nCmd, a_serverType);
 			}
 		}
 
@@ -202,7 +202,7 @@ namespace cs{
 			m_dictMsgHandlers.TryGetValue(a_msg.cmd, out handler);
 			if (handler != null)
 			{
-				handler.HandleMessageReceived(a_msg.data.data, (int)a_msg.data.dataCount);
+				handler.HandleMessageReceived(a_msg.data.data, a_msg.data.dataCount);
 				if (handler.keepWait == false)
 				{
 					_RemoveMsgHandler(a_msg.cmd);
