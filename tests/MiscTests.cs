@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class MiscJobTests
+public class MiscTests
 {
     [Fact]
     public void D2Object_FoundByHandleUntilDestroyedOnce()
